@@ -1,0 +1,18 @@
+using AppodealAds.Unity.Api;
+using UnityEngine;
+
+
+/// <summary>
+/// Mutes the music object tagged "Music" and hides GOOtkl before showing an ad of type 3.
+/// </summary>
+public class PokazReklamyPriOtkazeOtPokupkiPRO : MonoBehaviour
+{
+    public GameObject GOOtkl;
+    public void No()
+    {
+        GameObject GameOk = GameObject.FindGameObjectWithTag("Music");
+        GameOk.GetComponent<AudioSource>().volume = 0;
+        GOOtkl.SetActive(false);
+        Appodeal.show(3);
+    }
+}

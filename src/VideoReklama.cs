@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VideoReklama : MonoBehaviour {
+
+    public void Start () {
+	
+	}
+	
+}
