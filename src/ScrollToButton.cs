@@ -55,8 +55,7 @@ public class ScrollToButton : MonoBehaviour
         {
             if (Number1 > 0 && Number1 < 4)
             {
-                // The unlock key is built from Number2, the visible slot index, not from Number1.
-                if (PlayerPrefs.GetInt("UnlockPers" + Number2.ToString()) == 1)
+                if (PlayerPrefs.GetInt("UnlockPers" + Number1.ToString()) == 1)
                 {
                     TrScroll[Number1].localPosition = new Vector2(PositionsXScroll[Number2], TrScroll[Number2].localPosition.y);
                     Number1++;

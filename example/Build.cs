@@ -1,0 +1,34 @@
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Wiring helpers for the scene builders: what a scene file would hold, set by hand.
+/// </summary>
+public static class Build
+{
+    /// <summary>A plain object, optionally under a parent and with a tag.</summary>
+    public static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        if (parent != null)
+            go.transform.SetParent(parent.transform);
+        if (tag != null)
+            go.tag = tag;
+        if (!active)
+            go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>Sets a field the inspector would set, public or [SerializeField] private.</summary>
+    public static void Set(object target, string field, object value)
+    {
+        var type = target.GetType();
+        FieldInfo info = null;
+        while (info == null && type != null)
+        {
+            info = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            type = type.BaseType;
+        }
+        info.SetValue(target, value);
+    }
+}

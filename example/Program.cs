@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Scenes.Register();
+        Engine.LoadScene("Zastavka");
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class SplashScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class TutorialScene
+{
+    public static void Build()
+    {
+    }
+}
