@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Wiring helpers for the scene builders: what a scene file would hold, set by hand.
 /// </summary>
-public static class Build
+public static class Wire
 {
     /// <summary>A plain object, optionally under a parent and with a tag.</summary>
     public static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
