@@ -49,19 +49,19 @@ public static class GameScene
         Music = GameObject.FindGameObjectWithTag("Music");
         if (Music == null)
         {
-            Music = Wire.Obj("Music", null, "Music");
+            Music = Obj("Music", null, "Music");
             Music.AddComponent<AudioSource>().clip = new AudioClip { name = "Music", length = 120f };
             Music.AddComponent<DontDestroy>().MusicBool = true;
         }
 
         // The shop object of this scene (FindShopScript, BuyNoADS, AnalyticsShop find it by tag).
-        ScriptShop = Wire.Obj("ScriptShop", null, "ScriptShop");
+        ScriptShop = Obj("ScriptShop", null, "ScriptShop");
         Purchaser = ScriptShop.AddComponent<CompleteProject.Purchaser20>();
 
-        TimeLevels = Wire.Obj("TimeLevels", null, "TimeLevels").AddComponent<AnalyticsTimeForLevels>();
+        TimeLevels = Obj("TimeLevels", null, "TimeLevels").AddComponent<AnalyticsTimeForLevels>();
 
         // Background sprite and skybox by the loaded world.
-        var fon = Wire.Obj("Fon");
+        var fon = Obj("Fon");
         fon.AddComponent<SpriteRenderer>();
         var fonInGame = fon.AddComponent<FonInGame>();
         fonInGame.FonOsn = new Sprite { name = "FonOsn" };
@@ -75,21 +75,22 @@ public static class GameScene
         smenaFona.Other = new Material { name = "SkyOther" };
 
         // The world: tower with the floors, the start ground.
-        var world = Wire.Obj("CanvasGame");
+        var world = Obj("CanvasGame");
         world.AddComponent<Canvas>();
         world.AddComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1f);
-        var levels = Wire.Obj("Levels", world);
+        var levels = Obj("Levels", world);
         levels.AddComponent<RectTransform>();
+        levels.transform.localPosition = new Vector3(0f, 350f, 0f); // the player (at 0) stands at the first floor's foot
         Levels = levels.transform;
-        var roditel = Wire.Obj("RoditelFloor", levels, "RoditelFloor");
+        var roditel = Obj("RoditelFloor", levels, "RoditelFloor");
         roditel.AddComponent<RectTransform>();
         RoditelFloor = roditel.transform;
-        var down = Wire.Obj("Down", levels);
+        var down = Obj("Down", levels);
         down.transform.localPosition = new Vector3(0f, -420f, 0f);
         Down = down.AddComponent<BoxCollider2D>();
 
         // The UI canvas and the player rig.
-        var canvas = Wire.Obj("Canvas");
+        var canvas = Obj("Canvas");
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<RectTransform>();
         Player = BuildPlayer(canvas, Levels);
@@ -119,21 +120,21 @@ public static class GameScene
         FirstFloor.transform.localPosition = new Vector2(0f, 0f);
 
         // Floors that pass this trigger (two floors below the player) are removed.
-        var destroyDown = Wire.Obj("DestroyDownFloor", Players.gameObject);
+        var destroyDown = Obj("DestroyDownFloor", Players.gameObject);
         destroyDown.transform.localPosition = new Vector3(0f, -1900f, 0f);
         destroyDown.AddComponent<BoxCollider2D>();
         DestroyDown = destroyDown.AddComponent<DestroyDownFloor>();
 
-        var camera = Wire.Obj("Main Camera");
-        camera.transform.position = new Vector3(0f, 0f, -10f);
+        var camera = Obj("Main Camera");
+        camera.transform.position = new Vector3(0f, 3f, -10f); // 3 units above the player, as it follows
         Camera = camera.AddComponent<CameraFollow>();
         Camera.target = PlayerObj.transform;
         Camera.smoothTime = 0.45f;
 
         // Lives shown (copied from the chosen character's "Zhizni" at start).
-        var zhizni = Wire.Obj("Zhizni", canvas);
+        var zhizni = Obj("Zhizni", canvas);
         zhizni.transform.localPosition = new Vector3(-420f, 860f, 0f);
-        LivesText = Wire.Obj("Text", zhizni).AddComponent<Text>();
+        LivesText = Obj("Text", zhizni).AddComponent<Text>();
         Lives = zhizni.AddComponent<ShowZhizni>();
         Lives.txt = LivesText;
 
@@ -143,7 +144,7 @@ public static class GameScene
         gems.two = true;
 
         // Best floor on the game-over panel (read when the panel opens).
-        BestFloorText = Wire.Obj("BestFloor", GameOver).AddComponent<Text>();
+        BestFloorText = Obj("BestFloor", GameOver).AddComponent<Text>();
         BestFloorText.gameObject.AddComponent<BestScore>();
 
         // The switch button goes where the player placed it; hidden once the loss screen runs.
@@ -160,26 +161,26 @@ public static class GameScene
         Next.NameLevel = "Game";
         Next.Worlds = rezhim; // the world loaded now, so its next level (or a retry)
         Next.WorldsLevels = rezhim != "OsnLevel";
-        Menu = Wire.Obj("ButtonMenu", LosePanel).AddComponent<LoadLevel>();
+        Menu = Obj("ButtonMenu", LosePanel).AddComponent<LoadLevel>();
         Menu.NameLevel = "Menu";
         Menu.Worlds = "OsnLevel";
 
         // Ads: a life for a video during play, the banner, ad removal offer after losses.
-        var videoButton = Wire.Obj("ZhiznZaVideo", canvas);
+        var videoButton = Obj("ZhiznZaVideo", canvas);
         videoButton.transform.localPosition = new Vector3(420f, 860f, 0f);
         videoButton.AddComponent<Image>();
         videoButton.AddComponent<Button>().enabled = false;
         VideoButton = videoButton.AddComponent<PokazRelkamyZaZhiznButtonActication>();
-        var lifeButton = Wire.Obj("DobZhizni", canvas);
+        var lifeButton = Obj("DobZhizni", canvas);
         lifeButton.transform.localPosition = new Vector3(420f, 740f, 0f);
         lifeButton.AddComponent<Image>();
         lifeButton.AddComponent<Button>().enabled = false; // on once a video is loaded
         LifeButton = lifeButton.AddComponent<DobZhizniInGame>();
         LifeButton.PlayerContr = Player;
-        LifeButton.MessegeZhiznZaReklamu = Wire.Obj("MessegeZhiznZaReklamu", canvas, null, false);
-        LifeButton.MessegeOneRazZaIgru = Wire.Obj("MessegeOneRazZaIgru", canvas, null, false);
-        LifeButton.MessegeNoLoadReklama = Wire.Obj("MessegeNoLoadReklama", canvas, null, false);
-        ButtonPlay = Wire.Obj("ButtonPlay", canvas, null, false); // calls Player.MyPause()
+        LifeButton.MessegeZhiznZaReklamu = Obj("MessegeZhiznZaReklamu", canvas, null, false);
+        LifeButton.MessegeOneRazZaIgru = Obj("MessegeOneRazZaIgru", canvas, null, false);
+        LifeButton.MessegeNoLoadReklama = Obj("MessegeNoLoadReklama", canvas, null, false);
+        ButtonPlay = Obj("ButtonPlay", canvas, null, false); // calls Player.MyPause()
         LifeButton.ButtonPlay = ButtonPlay;
         LifeButton.spr = new Sprite { name = "ZhiznVideoOff" };
         LifeButton.spr2 = new Sprite { name = "ZhiznVideoOn" };
@@ -187,38 +188,38 @@ public static class GameScene
         VideoButton.PlayerContr = Player;
         VideoButton.Pause = Pause;
         VideoButton.DZG = LifeButton;
-        Wire.Obj("BanerDown").AddComponent<BanerDown>();
+        Obj("BanerDown").AddComponent<BanerDown>();
 
-        var noAds = Wire.Obj("NoADS", canvas);
+        var noAds = Obj("NoADS", canvas);
         noAds.AddComponent<NoAdsButtonInGame>();
         NoAdsButton = noAds.AddComponent<BuyNoADS>(); // Open()
         NoAdsButton.GO = MessegeNoASD;
-        NoAdsYes = Wire.Obj("Yes", MessegeNoASD).AddComponent<BuyNoADS>(); // Buy()
+        NoAdsYes = Obj("Yes", MessegeNoASD).AddComponent<BuyNoADS>(); // Buy()
         NoAdsYes.GO = MessegeNoASD;
-        NoAdsYes.Restore = Wire.Obj("Restore", MessegeNoASD);
+        NoAdsYes.Restore = Obj("Restore", MessegeNoASD);
         NoAdsButton.Restore = NoAdsYes.Restore;
-        NoAdsNo = Wire.Obj("No", MessegeNoASD).AddComponent<PokazReklamyPriOtkazeOtPokupkiPRO>();
+        NoAdsNo = Obj("No", MessegeNoASD).AddComponent<PokazReklamyPriOtkazeOtPokupkiPRO>();
         NoAdsNo.GOOtkl = MessegeNoASD;
 
         // The world shop: characters chosen inside a world, gem packs. Opening it calls
         // PometkaWorlds.Smena() (marks the characters as picked inside a world) and shows Shop.
-        Shop = Wire.Obj("Shop", canvas, null, false);
-        FonShop = Wire.Obj("FonShop", Shop);
+        Shop = Obj("Shop", canvas, null, false);
+        FonShop = Obj("FonShop", Shop);
         FonShop.AddComponent<Animator>();
-        var click = Wire.Obj("Click", Shop).AddComponent<AudioSource>();
+        var click = Obj("Click", Shop).AddComponent<AudioSource>();
         click.clip = new AudioClip { name = "Click", length = 0.2f };
-        var chosenIcon = Wire.Obj("VybrannyiPers", canvas).AddComponent<Image>();
+        var chosenIcon = Obj("VybrannyiPers", canvas).AddComponent<Image>();
         var ninjaSprites = new Sprite[5];
         Ninja = new VyborNinja[5];
         for (int i = 0; i < 5; i++)
         {
             ninjaSprites[i] = new Sprite { name = "Ninja" + (i + 1) };
-            var n = Wire.Obj("Ninja" + (i + 1), FonShop);
+            var n = Obj("Ninja" + (i + 1), FonShop);
             n.AddComponent<Image>().sprite = ninjaSprites[i];
             Ninja[i] = n.AddComponent<VyborNinja>();
             Ninja[i].NumberNinja = i + 1;
             Ninja[i].Zhizni = i; // extra lives the character brings
-            Ninja[i].txt = Wire.Obj("Zhizni", n).AddComponent<Text>();
+            Ninja[i].txt = Obj("Zhizni", n).AddComponent<Text>();
             Ninja[i].ImgIconPers = new[] { chosenIcon };
             Ninja[i].Shop = Shop;
             Ninja[i].FonShop = FonShop;
@@ -232,10 +233,10 @@ public static class GameScene
         VybrannyiPers.Img = new[] { chosenIcon };
         VybrannyiPers.SprVybrPers = ninjaSprites;
 
-        var gemShop = Wire.Obj("ShopGems", FonShop);
+        var gemShop = Obj("ShopGems", FonShop);
         ShopButtons = gemShop.AddComponent<FindShopScript>();
         ShopButtons.Aud = click;
-        ShopButtons.MessegeRestore = Wire.Obj("MessegeRestore", gemShop, null, false);
+        ShopButtons.MessegeRestore = Obj("MessegeRestore", gemShop, null, false);
         ShopAnalytics = gemShop.AddComponent<AnalyticsShop>();
         ShopAnalytics.NameShop = "ShopInGame";
 
@@ -259,11 +260,10 @@ public static class GameScene
     public static PlayerController BuildPlayer(GameObject canvas, Transform levels)
     {
         // The group that falls, and the player in it (moves sideways between the walls).
-        var players = Wire.Obj("Players", levels.parent.gameObject);
+        var players = Obj("Players", levels.parent.gameObject);
         players.AddComponent<RectTransform>();
-        var go = Wire.Obj("Player", players, "Player");
+        var go = Obj("Player", players, "Player");
         go.AddComponent<RectTransform>();
-        go.transform.localPosition = new Vector3(0f, -350f, 0f);
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<AudioSource>();
@@ -277,18 +277,18 @@ public static class GameScene
         var birds = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
-            birds[i] = Wire.Obj("p" + (i + 1), go, null, false);
+            birds[i] = Obj("p" + (i + 1), go, null, false);
             birds[i].AddComponent<Image>();
         }
         Wire.Set(pc, "m_birdObjs", birds);
 
         // Trail balls left behind the player, coloured per character.
-        var shariki = Wire.Obj("Shariki", levels.gameObject);
+        var shariki = Obj("Shariki", levels.gameObject);
         pc.Shariki = new GameObject[10];
         pc.ColorForShariki = new Color32[10];
         for (int i = 0; i < 10; i++)
         {
-            var s = Wire.Obj("Sharik", shariki);
+            var s = Obj("Sharik", shariki);
             s.AddComponent<RectTransform>();
             s.AddComponent<Image>().enabled = false;
             s.AddComponent<Animator>().enabled = false;
@@ -316,14 +316,14 @@ public static class GameScene
         pc.SoundLose = new AudioClip { name = "SoundLose", length = 2f };
         pc.SoundGem = new AudioClip { name = "SoundGem", length = 0.3f };
         pc.SoundSerdce = new AudioClip { name = "SoundSerdce", length = 0.3f };
-        var zvuki = Wire.Obj("Zvuki", canvas);
-        pc.AudWinLose = Wire.Obj("AudWinLose", zvuki).AddComponent<AudioSource>();
-        pc.AudSwitch = Wire.Obj("AudSwitch", zvuki).AddComponent<AudioSource>();
+        var zvuki = Obj("Zvuki", canvas);
+        pc.AudWinLose = Obj("AudWinLose", zvuki).AddComponent<AudioSource>();
+        pc.AudSwitch = Obj("AudSwitch", zvuki).AddComponent<AudioSource>();
         pc.AudSwitch.clip = pc.SwitchSound;
-        pc.AudSmenaGO = Wire.Obj("AudSmenaGO", zvuki).AddComponent<AudioSource>();
+        pc.AudSmenaGO = Obj("AudSmenaGO", zvuki).AddComponent<AudioSource>();
         pc.AudSmenaGO.clip = new AudioClip { name = "SmenaGO", length = 0.5f };
 
-        var sm = Wire.Obj("SoundManager");
+        var sm = Obj("SoundManager");
         sm.AddComponent<AudioSource>();
         sm.AddComponent<SoundManager>().m_clips = new[]
         {
@@ -332,34 +332,34 @@ public static class GameScene
             new AudioClip { name = Constants.BIRD_SOUND, length = 1f },
             new AudioClip { name = Constants.DIE_SOUND, length = 1f }
         };
-        var ui = Wire.Obj("UIManager").AddComponent<UIManager>();
+        var ui = Obj("UIManager").AddComponent<UIManager>();
         ui.m_player = pc;
         ui.m_waitTime = 1f;
 
         // Gems, the run's points, the switch button.
-        pc.Gem = Wire.Obj("Gem", canvas);
+        pc.Gem = Obj("Gem", canvas);
         pc.Gem.transform.localPosition = new Vector3(400f, 860f, 0f);
-        pc.GemText = Wire.Obj("GemText", pc.Gem).AddComponent<Text>();
+        pc.GemText = Obj("GemText", pc.Gem).AddComponent<Text>();
         pc.TextSfery = pc.GemText;
-        pc.GemPoints = Wire.Obj("GemPoints", canvas);
-        var sw = Wire.Obj("ButtonSwitch", canvas); // calls pc.SmenaNapravlenija()
+        pc.GemPoints = Obj("GemPoints", canvas);
+        var sw = Obj("ButtonSwitch", canvas); // calls pc.SmenaNapravlenija()
         sw.AddComponent<Image>();
-        pc.OstalosSwitch = Wire.Obj("OstalosSwitch", sw).AddComponent<Text>();
-        pc.ImgSferyNoSwitch = Wire.Obj("ImgSferyNoSwitch", sw, null, false);
+        pc.OstalosSwitch = Obj("OstalosSwitch", sw).AddComponent<Text>();
+        pc.ImgSferyNoSwitch = Obj("ImgSferyNoSwitch", sw, null, false);
 
         // World targets: four icons (animated on completion) with their counters.
-        pc.WorldsGO = Wire.Obj("WorldsGO", canvas, null, false);
+        pc.WorldsGO = Obj("WorldsGO", canvas, null, false);
         pc.WorldsGOs = pc.WorldsGO;
         var icons = new Image[4];
         var anims = new Animator[4];
         var needs = new Text[4];
         for (int i = 0; i < 4; i++)
         {
-            var icon = Wire.Obj("IconWorld" + (i + 1), pc.WorldsGO);
+            var icon = Obj("IconWorld" + (i + 1), pc.WorldsGO);
             icon.transform.localPosition = new Vector3(-300f + 200f * i, 700f, 0f);
             icons[i] = icon.AddComponent<Image>();
             anims[i] = icon.AddComponent<Animator>();
-            needs[i] = Wire.Obj("Need", icon).AddComponent<Text>();
+            needs[i] = Obj("Need", icon).AddComponent<Text>();
         }
         pc.ImgSobrWorldOne = anims[0];
         pc.ImgSobrWorldTwo = anims[1];
@@ -370,40 +370,49 @@ public static class GameScene
         pc.NeedText3 = needs[2];
         pc.NeedText4 = needs[3];
         // The floor generator finds the icons through this (always active) object.
-        Wire.Obj("SsylkiForWorlds", null, "SsylkiForWorlds").AddComponent<SsylkiNaGOForWorlds>().Img = icons;
+        Obj("SsylkiForWorlds", null, "SsylkiForWorlds").AddComponent<SsylkiNaGOForWorlds>().Img = icons;
         // A completed target turns the rest of its kind into this bomb.
         pc.BombochkaBlack = Resources.Load("Worlds/Bomba") as GameObject;
 
         // The loss / victory panel: shown by enabling its animator; OtklSound then silences the
         // game sounds after 2 s.
-        var lose = Wire.Obj("PanelLose", canvas);
+        var lose = Obj("PanelLose", canvas);
         pc._animator = lose.AddComponent<Animator>();
         lose.AddComponent<AudioSource>().clip = new AudioClip { name = "Fanfary", length = 2f };
         var otkl = lose.AddComponent<OtklSound>();
         otkl.enabled = false;
         otkl.x = 2f;
         otkl.Zvuk = zvuki;
-        otkl.Animka = Wire.Obj("Buttons", lose).AddComponent<Animator>();
-        pc.ScoreLevel = Wire.Obj("ScoreLevel", lose).AddComponent<Text>();
-        pc.TextVictory = Wire.Obj("TextVictory", lose).AddComponent<Text>();
-        pc.Attention = Wire.Obj("Attention", lose);
+        otkl.Animka = Obj("Buttons", lose).AddComponent<Animator>();
+        pc.ScoreLevel = Obj("ScoreLevel", lose).AddComponent<Text>();
+        pc.TextVictory = Obj("TextVictory", lose).AddComponent<Text>();
+        pc.Attention = Obj("Attention", lose);
         pc.Attention.AddComponent<Image>();
         pc.VictoryAttention = new Sprite { name = "VictoryAttention" };
-        pc.ButtonNext = Wire.Obj("ButtonNext", lose);
+        pc.ButtonNext = Obj("ButtonNext", lose);
         pc.ButNextLevel = pc.ButtonNext.AddComponent<Image>();
         pc.ButNextLevel.sprite = new Sprite { name = "ButtonRetry" };
-        Wire.Obj("Text", pc.ButtonNext).AddComponent<Text>();
+        Obj("Text", pc.ButtonNext).AddComponent<Text>();
         pc.ButtonNextIfVictory = new Sprite { name = "ButtonNextLevel" };
-        pc.PobedaWorlds = Wire.Obj("PobedaWorlds", lose, null, false);
-        pc.NagradaWorlds = Wire.Obj("NagradaWorlds", lose, null, false);
+        pc.PobedaWorlds = Obj("PobedaWorlds", lose, null, false);
+        pc.NagradaWorlds = Obj("NagradaWorlds", lose, null, false);
         pc.NagradaWorlds.AddComponent<Text>();
-        pc.GameOver = Wire.Obj("GameOver", canvas, null, false);
+        pc.GameOver = Obj("GameOver", canvas, null, false);
 
         // Offers, pause and the ad removal message.
-        pc.PokazReklZaZhizn = Wire.Obj("PokazReklZaZhizn", canvas, null, false); // ZhiznZaReklamu() / NoZhiznZaReklamu()
-        pc._animatorZhizniZaVideo = Wire.Obj("ZhizniZaVideo", canvas).AddComponent<Animator>();
-        pc.Pause = Wire.Obj("Pause", canvas, null, false); // MyPause() resumes
-        pc.MessegeNoASD = Wire.Obj("MessegeNoASD", canvas, null, false);
+        pc.PokazReklZaZhizn = Obj("PokazReklZaZhizn", canvas, null, false); // ZhiznZaReklamu() / NoZhiznZaReklamu()
+        pc._animatorZhizniZaVideo = Obj("ZhizniZaVideo", canvas).AddComponent<Animator>();
+        pc.Pause = Obj("Pause", canvas, null, false); // MyPause() resumes
+        pc.MessegeNoASD = Obj("MessegeNoASD", canvas, null, false);
         return pc;
+    }
+
+    /// <summary>Wire.Obj placed at the parent's origin.</summary>
+    private static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
+    {
+        var go = Wire.Obj(name, parent, tag, active);
+        if (parent != null)
+            go.transform.localPosition = new Vector3(0f, 0f, 0f);
+        return go;
     }
 }

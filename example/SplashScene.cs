@@ -105,10 +105,8 @@ public static class SplashScene
             bonusTitle
         };
 
-        // Ads start-up (kept across scenes) and the bottom banner for players past the tutorial.
-        var reklama = Wire.Obj("Reklama");
-        reklama.AddComponent<InicReklama>();
-        reklama.AddComponent<BanerDown>();
+        // Ads start-up, kept across scenes (the bottom banner lives in Menu and Game).
+        Wire.Obj("Reklama").AddComponent<InicReklama>();
 
         Wire.Obj("AnalyticsTimeInGame").AddComponent<AnalyticsTimeInGame>();
         Wire.Obj("FireBaseAnalytics").AddComponent<FireBaseAnalyticsMy>();
