@@ -20,7 +20,7 @@ public static class GameScene
     public static Transform Levels, RoditelFloor, Players;
     public static GameObject FirstFloor;
     public static Collider2D Down;                // the start ground (name "Down"): Player.SendMessage("OnTriggerEnter2D", Down)
-    public static DestroyDownFloor DestroyDown;   // below the player: DestroyDown.SendMessage("OnTriggerEnter2D", floor's "Destroys" collider)
+    public static DestroyDownFloor DestroyDown;   // below the player: its gameObject.SendMessage("OnTriggerEnter2D", a floor's "Destroys" collider)
     public static Text ScoreText, BestFloorText, GemText, LivesText, SwitchText;
     public static Text[] NeedTexts;
     public static GameObject LosePanel, GameOver, LifeForVideo, Pause, MessegeNoASD, Victory, WorldsGO, SwitchButton;
@@ -80,7 +80,6 @@ public static class GameScene
         world.AddComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1f);
         var levels = Obj("Levels", world);
         levels.AddComponent<RectTransform>();
-        levels.transform.localPosition = new Vector3(0f, 350f, 0f); // the player (at 0) stands at the first floor's foot
         Levels = levels.transform;
         var roditel = Obj("RoditelFloor", levels, "RoditelFloor");
         roditel.AddComponent<RectTransform>();
@@ -126,8 +125,9 @@ public static class GameScene
         DestroyDown = destroyDown.AddComponent<DestroyDownFloor>();
 
         var camera = Obj("Main Camera");
-        camera.transform.position = new Vector3(0f, 3f, -10f); // 3 units above the player, as it follows
+        camera.transform.position = new Vector3(0f, -0.5f, -10f); // 3 units above the player, as it follows
         Camera = camera.AddComponent<CameraFollow>();
+        Camera.y = -10f; // the height followed so far: below the player, so the camera follows from the first rise
         Camera.target = PlayerObj.transform;
         Camera.smoothTime = 0.45f;
 
@@ -210,6 +210,7 @@ public static class GameScene
         click.clip = new AudioClip { name = "Click", length = 0.2f };
         var chosenIcon = Obj("VybrannyiPers", canvas).AddComponent<Image>();
         var ninjaSprites = new Sprite[5];
+        int[] extraLives = { 0, 1, 1, 1, 2 }; // extra lives the characters bring (as in the menu)
         Ninja = new VyborNinja[5];
         for (int i = 0; i < 5; i++)
         {
@@ -218,7 +219,7 @@ public static class GameScene
             n.AddComponent<Image>().sprite = ninjaSprites[i];
             Ninja[i] = n.AddComponent<VyborNinja>();
             Ninja[i].NumberNinja = i + 1;
-            Ninja[i].Zhizni = i; // extra lives the character brings
+            Ninja[i].Zhizni = extraLives[i];
             Ninja[i].txt = Obj("Zhizni", n).AddComponent<Text>();
             Ninja[i].ImgIconPers = new[] { chosenIcon };
             Ninja[i].Shop = Shop;
@@ -264,6 +265,7 @@ public static class GameScene
         players.AddComponent<RectTransform>();
         var go = Obj("Player", players, "Player");
         go.AddComponent<RectTransform>();
+        go.transform.localPosition = new Vector3(0f, -350f, 0f); // at the foot of the floor at y 0
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<AudioSource>();
