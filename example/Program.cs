@@ -25,7 +25,7 @@ public static class Program
         Say("language " + PlayerPrefs.GetString("Language") + ", bonus day " + PlayerPrefs.GetInt("BonusBylo")
             + " counted up to " + SplashScene.GemText.text + " gems");
         SplashScene.Bon.LoadLev();
-        Seconds(1f);
+        Seconds(2f);
 
         // The tutorial, skipped.
         Say("scene " + Application.loadedLevelName + ": step " + TutorialScene.Tutor.Shag + ", continue button shown " + TutorialScene.Continued.activeSelf);

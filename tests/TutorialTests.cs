@@ -140,8 +140,9 @@ public class TutorialTests
     public void SpikeHit_EndsAttemptWithLossPanel_RetryResumesSavedStep()
     {
         Load(4);
+        T.PlayerObj.SendMessage("OnTriggerEnter2D", T.Down);
         Continue();
-        Climb(200);
+        Play.Seconds(3f);
         Assert.False(T.Player._animator.enabled);
         Play.Contact(T.PlayerObj, T.Spikes[0].gameObject);
         Play.Frames(1);
