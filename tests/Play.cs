@@ -18,6 +18,10 @@ public static class Play
 {
     public const float Dt = 1f / 60f;
 
+    // The Firebase stand-in's tasks run on the thread pool; on a small machine a starved pool delays them by about
+    // half a second, so a wait for something that must not happen would end too early.
+    static Play() => ThreadPool.SetMinThreads(8, 8);
+
     /// <summary>A fresh install: nothing stored anywhere, the scenes registered, then the scene loaded if named.</summary>
     public static void Start(string scene = null)
     {
