@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using Firebase.Analytics;
 using Firebase.Auth;
 using Firebase.Database;
