@@ -49,19 +49,19 @@ public static class GameScene
         Music = GameObject.FindGameObjectWithTag("Music");
         if (Music == null)
         {
-            Music = Obj("Music", null, "Music");
+            Music = Wire.Obj("Music", null, "Music");
             Music.AddComponent<AudioSource>().clip = new AudioClip { name = "Music", length = 120f };
             Music.AddComponent<DontDestroy>().MusicBool = true;
         }
 
         // The shop object of this scene (FindShopScript, BuyNoADS, AnalyticsShop find it by tag).
-        ScriptShop = Obj("ScriptShop", null, "ScriptShop");
+        ScriptShop = Wire.Obj("ScriptShop", null, "ScriptShop");
         Purchaser = ScriptShop.AddComponent<CompleteProject.Purchaser20>();
 
-        TimeLevels = Obj("TimeLevels", null, "TimeLevels").AddComponent<AnalyticsTimeForLevels>();
+        TimeLevels = Wire.Obj("TimeLevels", null, "TimeLevels").AddComponent<AnalyticsTimeForLevels>();
 
         // Background sprite and skybox by the loaded world.
-        var fon = Obj("Fon");
+        var fon = Wire.Obj("Fon");
         fon.AddComponent<SpriteRenderer>();
         var fonInGame = fon.AddComponent<FonInGame>();
         fonInGame.FonOsn = new Sprite { name = "FonOsn" };
@@ -75,21 +75,21 @@ public static class GameScene
         smenaFona.Other = new Material { name = "SkyOther" };
 
         // The world: tower with the floors, the start ground.
-        var world = Obj("CanvasGame");
+        var world = Wire.Obj("CanvasGame");
         world.AddComponent<Canvas>();
         world.AddComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1f);
-        var levels = Obj("Levels", world);
+        var levels = Wire.Obj("Levels", world);
         levels.AddComponent<RectTransform>();
         Levels = levels.transform;
-        var roditel = Obj("RoditelFloor", levels, "RoditelFloor");
+        var roditel = Wire.Obj("RoditelFloor", levels, "RoditelFloor");
         roditel.AddComponent<RectTransform>();
         RoditelFloor = roditel.transform;
-        var down = Obj("Down", levels);
+        var down = Wire.Obj("Down", levels);
         down.transform.localPosition = new Vector3(0f, -420f, 0f);
         Down = down.AddComponent<BoxCollider2D>();
 
         // The UI canvas and the player rig.
-        var canvas = Obj("Canvas");
+        var canvas = Wire.Obj("Canvas");
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<RectTransform>();
         Player = BuildPlayer(canvas, Levels);
@@ -119,12 +119,12 @@ public static class GameScene
         FirstFloor.transform.localPosition = new Vector2(0f, 0f);
 
         // Floors that pass this trigger (two floors below the player) are removed.
-        var destroyDown = Obj("DestroyDownFloor", Players.gameObject);
+        var destroyDown = Wire.Obj("DestroyDownFloor", Players.gameObject);
         destroyDown.transform.localPosition = new Vector3(0f, -1900f, 0f);
         destroyDown.AddComponent<BoxCollider2D>();
         DestroyDown = destroyDown.AddComponent<DestroyDownFloor>();
 
-        var camera = Obj("Main Camera");
+        var camera = Wire.Obj("Main Camera");
         camera.transform.position = new Vector3(0f, -0.5f, -10f); // 3 units above the player, as it follows
         Camera = camera.AddComponent<CameraFollow>();
         Camera.y = -10f; // the height followed so far: below the player, so the camera follows from the first rise
@@ -132,9 +132,9 @@ public static class GameScene
         Camera.smoothTime = 0.45f;
 
         // Lives shown (copied from the chosen character's "Zhizni" at start).
-        var zhizni = Obj("Zhizni", canvas);
+        var zhizni = Wire.Obj("Zhizni", canvas);
         zhizni.transform.localPosition = new Vector3(-420f, 860f, 0f);
-        LivesText = Obj("Text", zhizni).AddComponent<Text>();
+        LivesText = Wire.Obj("Text", zhizni).AddComponent<Text>();
         Lives = zhizni.AddComponent<ShowZhizni>();
         Lives.txt = LivesText;
 
@@ -144,7 +144,7 @@ public static class GameScene
         gems.two = true;
 
         // Best floor on the game-over panel (read when the panel opens).
-        BestFloorText = Obj("BestFloor", GameOver).AddComponent<Text>();
+        BestFloorText = Wire.Obj("BestFloor", GameOver).AddComponent<Text>();
         BestFloorText.gameObject.AddComponent<BestScore>();
 
         // The switch button goes where the player placed it; hidden once the loss screen runs.
@@ -161,26 +161,26 @@ public static class GameScene
         Next.NameLevel = "Game";
         Next.Worlds = rezhim; // the world loaded now, so its next level (or a retry)
         Next.WorldsLevels = rezhim != "OsnLevel";
-        Menu = Obj("ButtonMenu", LosePanel).AddComponent<LoadLevel>();
+        Menu = Wire.Obj("ButtonMenu", LosePanel).AddComponent<LoadLevel>();
         Menu.NameLevel = "Menu";
         Menu.Worlds = "OsnLevel";
 
         // Ads: a life for a video during play, the banner, ad removal offer after losses.
-        var videoButton = Obj("ZhiznZaVideo", canvas);
+        var videoButton = Wire.Obj("ZhiznZaVideo", canvas);
         videoButton.transform.localPosition = new Vector3(420f, 860f, 0f);
         videoButton.AddComponent<Image>();
         videoButton.AddComponent<Button>().enabled = false;
         VideoButton = videoButton.AddComponent<PokazRelkamyZaZhiznButtonActication>();
-        var lifeButton = Obj("DobZhizni", canvas);
+        var lifeButton = Wire.Obj("DobZhizni", canvas);
         lifeButton.transform.localPosition = new Vector3(420f, 740f, 0f);
         lifeButton.AddComponent<Image>();
         lifeButton.AddComponent<Button>().enabled = false; // on once a video is loaded
         LifeButton = lifeButton.AddComponent<DobZhizniInGame>();
         LifeButton.PlayerContr = Player;
-        LifeButton.MessegeZhiznZaReklamu = Obj("MessegeZhiznZaReklamu", canvas, null, false);
-        LifeButton.MessegeOneRazZaIgru = Obj("MessegeOneRazZaIgru", canvas, null, false);
-        LifeButton.MessegeNoLoadReklama = Obj("MessegeNoLoadReklama", canvas, null, false);
-        ButtonPlay = Obj("ButtonPlay", canvas, null, false); // calls Player.MyPause()
+        LifeButton.MessegeZhiznZaReklamu = Wire.Obj("MessegeZhiznZaReklamu", canvas, null, false);
+        LifeButton.MessegeOneRazZaIgru = Wire.Obj("MessegeOneRazZaIgru", canvas, null, false);
+        LifeButton.MessegeNoLoadReklama = Wire.Obj("MessegeNoLoadReklama", canvas, null, false);
+        ButtonPlay = Wire.Obj("ButtonPlay", canvas, null, false); // calls Player.MyPause()
         LifeButton.ButtonPlay = ButtonPlay;
         LifeButton.spr = new Sprite { name = "ZhiznVideoOff" };
         LifeButton.spr2 = new Sprite { name = "ZhiznVideoOn" };
@@ -188,39 +188,39 @@ public static class GameScene
         VideoButton.PlayerContr = Player;
         VideoButton.Pause = Pause;
         VideoButton.DZG = LifeButton;
-        Obj("BanerDown").AddComponent<BanerDown>();
+        Wire.Obj("BanerDown").AddComponent<BanerDown>();
 
-        var noAds = Obj("NoADS", canvas);
+        var noAds = Wire.Obj("NoADS", canvas);
         noAds.AddComponent<NoAdsButtonInGame>();
         NoAdsButton = noAds.AddComponent<BuyNoADS>(); // Open()
         NoAdsButton.GO = MessegeNoASD;
-        NoAdsYes = Obj("Yes", MessegeNoASD).AddComponent<BuyNoADS>(); // Buy()
+        NoAdsYes = Wire.Obj("Yes", MessegeNoASD).AddComponent<BuyNoADS>(); // Buy()
         NoAdsYes.GO = MessegeNoASD;
-        NoAdsYes.Restore = Obj("Restore", MessegeNoASD);
+        NoAdsYes.Restore = Wire.Obj("Restore", MessegeNoASD);
         NoAdsButton.Restore = NoAdsYes.Restore;
-        NoAdsNo = Obj("No", MessegeNoASD).AddComponent<PokazReklamyPriOtkazeOtPokupkiPRO>();
+        NoAdsNo = Wire.Obj("No", MessegeNoASD).AddComponent<PokazReklamyPriOtkazeOtPokupkiPRO>();
         NoAdsNo.GOOtkl = MessegeNoASD;
 
         // The world shop: characters chosen inside a world, gem packs. Opening it calls
         // PometkaWorlds.Smena() (marks the characters as picked inside a world) and shows Shop.
-        Shop = Obj("Shop", canvas, null, false);
-        FonShop = Obj("FonShop", Shop);
+        Shop = Wire.Obj("Shop", canvas, null, false);
+        FonShop = Wire.Obj("FonShop", Shop);
         FonShop.AddComponent<Animator>();
-        var click = Obj("Click", Shop).AddComponent<AudioSource>();
+        var click = Wire.Obj("Click", Shop).AddComponent<AudioSource>();
         click.clip = new AudioClip { name = "Click", length = 0.2f };
-        var chosenIcon = Obj("VybrannyiPers", canvas).AddComponent<Image>();
+        var chosenIcon = Wire.Obj("VybrannyiPers", canvas).AddComponent<Image>();
         var ninjaSprites = new Sprite[5];
         int[] extraLives = { 0, 1, 1, 1, 2 }; // extra lives the characters bring (as in the menu)
         Ninja = new VyborNinja[5];
         for (int i = 0; i < 5; i++)
         {
             ninjaSprites[i] = new Sprite { name = "Ninja" + (i + 1) };
-            var n = Obj("Ninja" + (i + 1), FonShop);
+            var n = Wire.Obj("Ninja" + (i + 1), FonShop);
             n.AddComponent<Image>().sprite = ninjaSprites[i];
             Ninja[i] = n.AddComponent<VyborNinja>();
             Ninja[i].NumberNinja = i + 1;
             Ninja[i].Zhizni = extraLives[i];
-            Ninja[i].txt = Obj("Zhizni", n).AddComponent<Text>();
+            Ninja[i].txt = Wire.Obj("Zhizni", n).AddComponent<Text>();
             Ninja[i].ImgIconPers = new[] { chosenIcon };
             Ninja[i].Shop = Shop;
             Ninja[i].FonShop = FonShop;
@@ -234,10 +234,10 @@ public static class GameScene
         VybrannyiPers.Img = new[] { chosenIcon };
         VybrannyiPers.SprVybrPers = ninjaSprites;
 
-        var gemShop = Obj("ShopGems", FonShop);
+        var gemShop = Wire.Obj("ShopGems", FonShop);
         ShopButtons = gemShop.AddComponent<FindShopScript>();
         ShopButtons.Aud = click;
-        ShopButtons.MessegeRestore = Obj("MessegeRestore", gemShop, null, false);
+        ShopButtons.MessegeRestore = Wire.Obj("MessegeRestore", gemShop, null, false);
         ShopAnalytics = gemShop.AddComponent<AnalyticsShop>();
         ShopAnalytics.NameShop = "ShopInGame";
 
@@ -261,9 +261,9 @@ public static class GameScene
     public static PlayerController BuildPlayer(GameObject canvas, Transform levels)
     {
         // The group that falls, and the player in it (moves sideways between the walls).
-        var players = Obj("Players", levels.parent.gameObject);
+        var players = Wire.Obj("Players", levels.parent.gameObject);
         players.AddComponent<RectTransform>();
-        var go = Obj("Player", players, "Player");
+        var go = Wire.Obj("Player", players, "Player");
         go.AddComponent<RectTransform>();
         go.transform.localPosition = new Vector3(0f, -350f, 0f); // at the foot of the floor at y 0
         go.AddComponent<Rigidbody2D>();
@@ -279,18 +279,18 @@ public static class GameScene
         var birds = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
-            birds[i] = Obj("p" + (i + 1), go, null, false);
+            birds[i] = Wire.Obj("p" + (i + 1), go, null, false);
             birds[i].AddComponent<Image>();
         }
         Wire.Set(pc, "m_birdObjs", birds);
 
         // Trail balls left behind the player, coloured per character.
-        var shariki = Obj("Shariki", levels.gameObject);
+        var shariki = Wire.Obj("Shariki", levels.gameObject);
         pc.Shariki = new GameObject[10];
         pc.ColorForShariki = new Color32[10];
         for (int i = 0; i < 10; i++)
         {
-            var s = Obj("Sharik", shariki);
+            var s = Wire.Obj("Sharik", shariki);
             s.AddComponent<RectTransform>();
             s.AddComponent<Image>().enabled = false;
             s.AddComponent<Animator>().enabled = false;
@@ -318,14 +318,14 @@ public static class GameScene
         pc.SoundLose = new AudioClip { name = "SoundLose", length = 2f };
         pc.SoundGem = new AudioClip { name = "SoundGem", length = 0.3f };
         pc.SoundSerdce = new AudioClip { name = "SoundSerdce", length = 0.3f };
-        var zvuki = Obj("Zvuki", canvas);
-        pc.AudWinLose = Obj("AudWinLose", zvuki).AddComponent<AudioSource>();
-        pc.AudSwitch = Obj("AudSwitch", zvuki).AddComponent<AudioSource>();
+        var zvuki = Wire.Obj("Zvuki", canvas);
+        pc.AudWinLose = Wire.Obj("AudWinLose", zvuki).AddComponent<AudioSource>();
+        pc.AudSwitch = Wire.Obj("AudSwitch", zvuki).AddComponent<AudioSource>();
         pc.AudSwitch.clip = pc.SwitchSound;
-        pc.AudSmenaGO = Obj("AudSmenaGO", zvuki).AddComponent<AudioSource>();
+        pc.AudSmenaGO = Wire.Obj("AudSmenaGO", zvuki).AddComponent<AudioSource>();
         pc.AudSmenaGO.clip = new AudioClip { name = "SmenaGO", length = 0.5f };
 
-        var sm = Obj("SoundManager");
+        var sm = Wire.Obj("SoundManager");
         sm.AddComponent<AudioSource>();
         sm.AddComponent<SoundManager>().m_clips = new[]
         {
@@ -334,34 +334,34 @@ public static class GameScene
             new AudioClip { name = Constants.BIRD_SOUND, length = 1f },
             new AudioClip { name = Constants.DIE_SOUND, length = 1f }
         };
-        var ui = Obj("UIManager").AddComponent<UIManager>();
+        var ui = Wire.Obj("UIManager").AddComponent<UIManager>();
         ui.m_player = pc;
         ui.m_waitTime = 1f;
 
         // Gems, the run's points, the switch button.
-        pc.Gem = Obj("Gem", canvas);
+        pc.Gem = Wire.Obj("Gem", canvas);
         pc.Gem.transform.localPosition = new Vector3(400f, 860f, 0f);
-        pc.GemText = Obj("GemText", pc.Gem).AddComponent<Text>();
+        pc.GemText = Wire.Obj("GemText", pc.Gem).AddComponent<Text>();
         pc.TextSfery = pc.GemText;
-        pc.GemPoints = Obj("GemPoints", canvas);
-        var sw = Obj("ButtonSwitch", canvas); // calls pc.SmenaNapravlenija()
+        pc.GemPoints = Wire.Obj("GemPoints", canvas);
+        var sw = Wire.Obj("ButtonSwitch", canvas); // calls pc.SmenaNapravlenija()
         sw.AddComponent<Image>();
-        pc.OstalosSwitch = Obj("OstalosSwitch", sw).AddComponent<Text>();
-        pc.ImgSferyNoSwitch = Obj("ImgSferyNoSwitch", sw, null, false);
+        pc.OstalosSwitch = Wire.Obj("OstalosSwitch", sw).AddComponent<Text>();
+        pc.ImgSferyNoSwitch = Wire.Obj("ImgSferyNoSwitch", sw, null, false);
 
         // World targets: four icons (animated on completion) with their counters.
-        pc.WorldsGO = Obj("WorldsGO", canvas, null, false);
+        pc.WorldsGO = Wire.Obj("WorldsGO", canvas, null, false);
         pc.WorldsGOs = pc.WorldsGO;
         var icons = new Image[4];
         var anims = new Animator[4];
         var needs = new Text[4];
         for (int i = 0; i < 4; i++)
         {
-            var icon = Obj("IconWorld" + (i + 1), pc.WorldsGO);
+            var icon = Wire.Obj("IconWorld" + (i + 1), pc.WorldsGO);
             icon.transform.localPosition = new Vector3(-300f + 200f * i, 700f, 0f);
             icons[i] = icon.AddComponent<Image>();
             anims[i] = icon.AddComponent<Animator>();
-            needs[i] = Obj("Need", icon).AddComponent<Text>();
+            needs[i] = Wire.Obj("Need", icon).AddComponent<Text>();
         }
         pc.ImgSobrWorldOne = anims[0];
         pc.ImgSobrWorldTwo = anims[1];
@@ -372,49 +372,40 @@ public static class GameScene
         pc.NeedText3 = needs[2];
         pc.NeedText4 = needs[3];
         // The floor generator finds the icons through this (always active) object.
-        Obj("SsylkiForWorlds", null, "SsylkiForWorlds").AddComponent<SsylkiNaGOForWorlds>().Img = icons;
+        Wire.Obj("SsylkiForWorlds", null, "SsylkiForWorlds").AddComponent<SsylkiNaGOForWorlds>().Img = icons;
         // A completed target turns the rest of its kind into this bomb.
         pc.BombochkaBlack = Resources.Load("Worlds/Bomba") as GameObject;
 
         // The loss / victory panel: shown by enabling its animator; OtklSound then silences the
         // game sounds after 2 s.
-        var lose = Obj("PanelLose", canvas);
+        var lose = Wire.Obj("PanelLose", canvas);
         pc._animator = lose.AddComponent<Animator>();
         lose.AddComponent<AudioSource>().clip = new AudioClip { name = "Fanfary", length = 2f };
         var otkl = lose.AddComponent<OtklSound>();
         otkl.enabled = false;
         otkl.x = 2f;
         otkl.Zvuk = zvuki;
-        otkl.Animka = Obj("Buttons", lose).AddComponent<Animator>();
-        pc.ScoreLevel = Obj("ScoreLevel", lose).AddComponent<Text>();
-        pc.TextVictory = Obj("TextVictory", lose).AddComponent<Text>();
-        pc.Attention = Obj("Attention", lose);
+        otkl.Animka = Wire.Obj("Buttons", lose).AddComponent<Animator>();
+        pc.ScoreLevel = Wire.Obj("ScoreLevel", lose).AddComponent<Text>();
+        pc.TextVictory = Wire.Obj("TextVictory", lose).AddComponent<Text>();
+        pc.Attention = Wire.Obj("Attention", lose);
         pc.Attention.AddComponent<Image>();
         pc.VictoryAttention = new Sprite { name = "VictoryAttention" };
-        pc.ButtonNext = Obj("ButtonNext", lose);
+        pc.ButtonNext = Wire.Obj("ButtonNext", lose);
         pc.ButNextLevel = pc.ButtonNext.AddComponent<Image>();
         pc.ButNextLevel.sprite = new Sprite { name = "ButtonRetry" };
-        Obj("Text", pc.ButtonNext).AddComponent<Text>();
+        Wire.Obj("Text", pc.ButtonNext).AddComponent<Text>();
         pc.ButtonNextIfVictory = new Sprite { name = "ButtonNextLevel" };
-        pc.PobedaWorlds = Obj("PobedaWorlds", lose, null, false);
-        pc.NagradaWorlds = Obj("NagradaWorlds", lose, null, false);
+        pc.PobedaWorlds = Wire.Obj("PobedaWorlds", lose, null, false);
+        pc.NagradaWorlds = Wire.Obj("NagradaWorlds", lose, null, false);
         pc.NagradaWorlds.AddComponent<Text>();
-        pc.GameOver = Obj("GameOver", canvas, null, false);
+        pc.GameOver = Wire.Obj("GameOver", canvas, null, false);
 
         // Offers, pause and the ad removal message.
-        pc.PokazReklZaZhizn = Obj("PokazReklZaZhizn", canvas, null, false); // ZhiznZaReklamu() / NoZhiznZaReklamu()
-        pc._animatorZhizniZaVideo = Obj("ZhizniZaVideo", canvas).AddComponent<Animator>();
-        pc.Pause = Obj("Pause", canvas, null, false); // MyPause() resumes
-        pc.MessegeNoASD = Obj("MessegeNoASD", canvas, null, false);
+        pc.PokazReklZaZhizn = Wire.Obj("PokazReklZaZhizn", canvas, null, false); // ZhiznZaReklamu() / NoZhiznZaReklamu()
+        pc._animatorZhizniZaVideo = Wire.Obj("ZhizniZaVideo", canvas).AddComponent<Animator>();
+        pc.Pause = Wire.Obj("Pause", canvas, null, false); // MyPause() resumes
+        pc.MessegeNoASD = Wire.Obj("MessegeNoASD", canvas, null, false);
         return pc;
-    }
-
-    /// <summary>Wire.Obj placed at the parent's origin.</summary>
-    private static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
-    {
-        var go = Wire.Obj(name, parent, tag, active);
-        if (parent != null)
-            go.transform.localPosition = new Vector3(0f, 0f, 0f);
-        return go;
     }
 }

@@ -6,12 +6,15 @@ using UnityEngine;
 /// </summary>
 public static class Wire
 {
-    /// <summary>A plain object, optionally under a parent and with a tag.</summary>
+    /// <summary>A plain object, optionally under a parent (at its origin) and with a tag.</summary>
     public static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
     {
         var go = new GameObject(name);
         if (parent != null)
+        {
             go.transform.SetParent(parent.transform);
+            go.transform.localPosition = new Vector3(0f, 0f, 0f);
+        }
         if (tag != null)
             go.tag = tag;
         if (!active)
