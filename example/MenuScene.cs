@@ -83,7 +83,7 @@ public static partial class MenuScene
         DeclineNoAds.GOOtkl = WindowNoADS;
         var restoreNoAds = Mk.Obj("Restore", WindowNoADS);
 
-        // World menu: chosen character icon, world item icons, three worlds (two bought with gems).
+        // World menu: chosen character icon, three worlds (two bought with gems).
         var worlds = Mk.Obj("Worlds", Canvas);
         var iconPers = Mk.Image("IconPers", worlds, ninjaSpr[0]);
         VybrannyiPers = worlds.AddComponent<VybrannyiPersWorlds>();
@@ -91,10 +91,6 @@ public static partial class MenuScene
         VybrannyiPers.SprVybrPers = ninjaSpr;
         PometkaWorlds = Mk.Obj("ButtonSelectPers", worlds).AddComponent<PometkaVybrPersWorlds>();
         PometkaWorlds.truuu = true;
-        var ssylki = Wire.Obj("SsylkiForWorlds", worlds, "SsylkiForWorlds").AddComponent<SsylkiNaGOForWorlds>();
-        ssylki.Img = new Image[4];
-        for (int i = 0; i < 4; i++)
-            ssylki.Img[i] = Mk.Image("Icon" + (i + 1), ssylki.gameObject, null);
         DannyeAsian = Mk.World(Mk.Obj("AsianClassic", worlds), "AsianClasicLevel", "AsianClassic", 19, false, false, "AsianClassicLoad", out LoadAsian);
         var europe = Mk.Obj("NewEurope", worlds);
         var europeOpen = Mk.Obj("Open", europe, false);
