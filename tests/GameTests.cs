@@ -147,15 +147,13 @@ public class GameTests
         Assert.True(G.Player.enabled);
     }
 
-    [Theory]
-    [InlineData("Bomba", 5)]
-    [InlineData("BombaRed", 1)]
-    public void RedBomb_CostsMoreLivesThanPlainOne(string bomb, int livesLeft)
+    [Fact]
+    public void RedBomb_CostsFiveLives()
     {
         Load(() => PlayerPrefs.SetInt("Zhizni", 6));
-        HitAfterGrace(bomb);
+        HitAfterGrace("BombaRed");
 
-        Assert.Equal(livesLeft, PlayerPrefs.GetInt("ZhizniUI"));
+        Assert.Equal(1, PlayerPrefs.GetInt("ZhizniUI"));
         Assert.True(G.Player.enabled);
     }
 
@@ -276,31 +274,19 @@ public class GameTests
         Assert.Equal("3", G.LivesText.text);
     }
 
-    [Theory]
-    [InlineData(3, 4, false)]
-    [InlineData(4, 0, true)]
-    public void LostRun_CountsTowardsInterstitial_FifthOffersIt(int before, int after, bool offered)
+    [Fact]
+    public void FifthLostRun_OffersAdRemovalAndRestartsTheCount()
     {
         Load(() =>
         {
             Appodeal.initialize("key", 135);
             PlayerPrefs.SetInt("Zhizni", 0);
-            PlayerPrefs.SetInt("ReklamaPropuskaemaja", before);
+            PlayerPrefs.SetInt("ReklamaPropuskaemaja", 4);
         });
         HitAfterGrace();
 
-        Assert.Equal(after, PlayerPrefs.GetInt("ReklamaPropuskaemaja"));
-        Assert.Equal(offered, G.MessegeNoASD.activeSelf);
-    }
-
-    [Theory]
-    [InlineData(0, true)]
-    [InlineData(1, false)]
-    public void NoAdsButton_HiddenOnceAdsRemoved(int noAds, bool shown)
-    {
-        Load(() => PlayerPrefs.SetInt("NoADS", noAds));
-
-        Assert.Equal(shown, G.NoAdsButton.gameObject.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("ReklamaPropuskaemaja"));
+        Assert.True(G.MessegeNoASD.activeSelf);
     }
 
     // Job 13

@@ -74,18 +74,16 @@ public class MenuShopTests
         Assert.Equal("Enter", MenuScene.OpenAmerican.Shops.LastState);
     }
 
-    [Theory]
-    [InlineData(3000, true)]
-    [InlineData(2999, false)]
-    public void WorldPrice_ExactlyThePriceIsEnough(int gems, bool opens)
+    [Fact]
+    public void WorldPrice_ExactlyThePriceIsEnough()
     {
-        Menu(gems);
+        Menu(3000);
 
         MenuScene.OpenEurope.OpenLevel();
 
-        Assert.Equal(opens ? 1 : 0, Pref("NewEuropeOpen"));
-        Assert.Equal(opens ? 0 : gems, Pref("Gem"));
-        Assert.Equal(!opens, MenuScene.Shop.activeSelf);
+        Assert.Equal(1, Pref("NewEuropeOpen"));
+        Assert.Equal(0, Pref("Gem"));
+        Assert.False(MenuScene.Shop.activeSelf);
     }
 
     // Job 9

@@ -11,7 +11,6 @@ namespace AppodealAds.Unity.Api
         public const int REWARDED_VIDEO = 128;
         const int BANNER = 4;
         const int BANNER_BOTTOM = 8;
-        const int BANNER_TOP = 16;
 
         // Types passed to show() that were shown, in order.
         public static readonly List<int> Shown = new List<int>();
@@ -51,7 +50,7 @@ namespace AppodealAds.Unity.Api
         // A banner position shows the banner.
         static int AdType(int adTypes)
         {
-            return adTypes == BANNER_BOTTOM || adTypes == BANNER_TOP ? BANNER : adTypes;
+            return adTypes == BANNER_BOTTOM ? BANNER : adTypes;
         }
     }
 }
