@@ -45,14 +45,7 @@ public static class GameScene
 
     public static void Build()
     {
-        // Kept objects of the splash; made here when the scene is loaded on its own.
-        Music = GameObject.FindGameObjectWithTag("Music");
-        if (Music == null)
-        {
-            Music = Wire.Obj("Music", null, "Music");
-            Music.AddComponent<AudioSource>().clip = new AudioClip { name = "Music", length = 120f };
-            Music.AddComponent<DontDestroy>().MusicBool = true;
-        }
+        Music = Wire.Music();
 
         // The shop object of this scene (FindShopScript, BuyNoADS, AnalyticsShop find it by tag).
         ScriptShop = Wire.Obj("ScriptShop", null, "ScriptShop");

@@ -45,16 +45,7 @@ public static partial class MenuScene
 
     static void BuildPanels(GameObject canvas)
     {
-        // The music object normally comes from the splash scene; the menu loaded alone makes its own.
-        Music = GameObject.FindGameObjectWithTag("Music");
-        if (Music == null)
-        {
-            Music = Wire.Obj("Music", null, "Music");
-            var musicAud = Music.AddComponent<AudioSource>();
-            musicAud.clip = new AudioClip { name = "MusicFon", length = 120f };
-            musicAud.playOnAwake = false;
-            Music.AddComponent<DontDestroy>().MusicBool = true;
-        }
+        Music = Wire.Music();
 
         // The menu's effects source (the button click, from the first half) follows the effect slider.
         var zvuk = Engine.Find("ZvukClick").GetComponent<AudioSource>();
@@ -69,11 +60,11 @@ public static partial class MenuScene
         Options = optionsButton.AddComponent<ButtonOptions>();
         AnalyticsOptions = optionsButton.AddComponent<AnalyticsButtonMenu>();
         AnalyticsOptions.NameButton = "Options";
-        var textOptionsButton = LangText("Text", optionsButton, "Options", "Настройки");
+        var textOptionsButton = Wire.Lang(Wire.Obj("Text", optionsButton), "Options", "Настройки");
         var options = Wire.Obj("Options", canvas, null, false);
         options.AddComponent<Animator>();
         Options.Options = options;
-        var titleOptions = LangText("TextOptions", options, "Settings", "Параметры");
+        var titleOptions = Wire.Lang(Wire.Obj("TextOptions", options), "Settings", "Параметры");
 
         // Sound: sliders and mute buttons, shared by both volume scripts.
         var sliderMusic = Wire.Obj("SliderMusic", options).AddComponent<Slider>();
@@ -116,14 +107,14 @@ public static partial class MenuScene
         SelectedLang = language.AddComponent<SelectedLangToZastavka>();
         SelectedLang.Vyb = Vybor;
         SelectedLang.DropSelected = Wire.Obj("DropdownLanguage", language).AddComponent<Dropdown>();
-        var titleLanguage = LangText("TextLanguage", language, "Language", "Язык");
+        var titleLanguage = Wire.Lang(Wire.Obj("TextLanguage", language), "Language", "Язык");
 
         // Switch placement window: drag the button within bounds, apply, exit, revert.
         OknoSmeny = Wire.Obj("OknoSmeny", canvas, null, false);
         Raspolozhenie = OknoSmeny.AddComponent<RaspolozhenieButtonSwitch>();
         Raspolozhenie.SwitchTr = Wire.Obj("ButtonSwitch", OknoSmeny).AddComponent<RectTransform>();
         Raspolozhenie.OknoSmeny = OknoSmeny;
-        var titleSmeny = LangText("TextSmeny", OknoSmeny, "Drag the button", "Перетащите кнопку");
+        var titleSmeny = Wire.Lang(Wire.Obj("TextSmeny", OknoSmeny), "Drag the button", "Перетащите кнопку");
 
         // Rating prompt, shown by Ocenka at start when its counter is due.
         var ocenkaGO = Wire.Obj("Ocenka", canvas);
@@ -131,7 +122,7 @@ public static partial class MenuScene
         Ocenka.OknoOcenka = Wire.Obj("OknoOcenka", ocenkaGO, null, false);
         Ocenka.UrlAndroid = "https://store.example/apps/details?id=com.example.game";
         Ocenka.UrlIos = "https://apps.example/app/id0000000000";
-        var titleOcenka = LangText("TextOcenka", Ocenka.OknoOcenka, "Rate the game and get 1500 gems!", "Оцените игру и получите 1500 кристаллов!");
+        var titleOcenka = Wire.Lang(Wire.Obj("TextOcenka", Ocenka.OknoOcenka), "Rate the game and get 1500 gems!", "Оцените игру и получите 1500 кристаллов!");
 
         // More games: arrows animated on the same object, rotating icon that opens the store page.
         var moreGames = Wire.Obj("OtherGames", canvas);
@@ -160,8 +151,8 @@ public static partial class MenuScene
         Login = account.AddComponent<LoginUser>();
         AnalyticsAccount = account.AddComponent<AnalyticsButtonMenu>();
         AnalyticsAccount.NameButton = "Account";
-        var textLogIn = LangText("TextLogIn", account, "Log in", "Войти", false);
-        var textLogOut = LangText("TextLogOut", account, "Log out", "Выйти", false);
+        var textLogIn = Wire.Lang(Wire.Obj("TextLogIn", account, null, false), "Log in", "Войти");
+        var textLogOut = Wire.Lang(Wire.Obj("TextLogOut", account, null, false), "Log out", "Выйти");
         Login.TextLogIn = textLogIn.gameObject;
         Login.TextLogOut = textLogOut.gameObject;
         var windowAll = Wire.Obj("WindowAllRegistr", account, null, false);
@@ -185,21 +176,10 @@ public static partial class MenuScene
         Login.ProcessingBonus = Wire.Obj("ProcessingBonus", account, null, false);
         Login.GoodLogIn = Wire.Obj("GoodLogIn", account, null, false);
         Login.GoodBonus = Wire.Obj("GoodBonus", account, null, false);
-        var titleAccount = LangText("TextAccount", windowAll, "Account", "Аккаунт");
+        var titleAccount = Wire.Lang(Wire.Obj("TextAccount", windowAll), "Account", "Аккаунт");
 
         Texts = new[] { textOptionsButton, textLogIn, textLogOut, titleOptions, titleLanguage, titleSmeny, titleOcenka, titleAccount };
         SelectedLang.Lan = Texts;
-    }
-
-    /// <summary>A text that follows the chosen language.</summary>
-    static LanguageText LangText(string name, GameObject parent, string eng, string rus, bool active = true)
-    {
-        var go = Wire.Obj(name, parent, null, active);
-        go.AddComponent<Text>();
-        var lan = go.AddComponent<LanguageText>();
-        lan.TextENG = eng;
-        lan.TextRUS = rus;
-        return lan;
     }
 
     /// <summary>A warning that hides itself 2 seconds after it is shown.</summary>

@@ -59,7 +59,7 @@ public static class SplashScene
 
         // The bonus panel: seven day icons with their "claimed" marks, the marker, gems, the week's prize.
         BonusPanel = Wire.Obj("Bonus", canvas, null, false);
-        var bonusTitle = Lang(Wire.Obj("Title", BonusPanel), "DAILY BONUS", "ЕЖЕДНЕВНЫЙ БОНУС");
+        var bonusTitle = Wire.Lang(Wire.Obj("Title", BonusPanel), "DAILY BONUS", "ЕЖЕДНЕВНЫЙ БОНУС");
         Ikonki = new Transform[7];
         Solved = new GameObject[7];
         for (int i = 0; i < 7; i++)
@@ -101,7 +101,7 @@ public static class SplashScene
         SelectedLang.Vyb = Vybor;
         SelectedLang.Lan = new[]
         {
-            Lang(Wire.Obj("Title", picker), "CHOOSE LANGUAGE", "ВЫБЕРИТЕ ЯЗЫК"),
+            Wire.Lang(Wire.Obj("Title", picker), "CHOOSE LANGUAGE", "ВЫБЕРИТЕ ЯЗЫК"),
             bonusTitle
         };
 
@@ -124,15 +124,5 @@ public static class SplashScene
         for (int i = 0; i < count; i++)
             a[i] = start + step * (i / every);
         return a;
-    }
-
-    /// <summary>A text that follows the chosen language.</summary>
-    private static LanguageText Lang(GameObject go, string eng, string rus)
-    {
-        go.AddComponent<Text>();
-        var lan = go.AddComponent<LanguageText>();
-        lan.TextENG = eng;
-        lan.TextRUS = rus;
-        return lan;
     }
 }

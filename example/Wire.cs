@@ -22,6 +22,31 @@ public static class Wire
         return go;
     }
 
+    /// <summary>The music object the splash keeps, or one made here when a scene is loaded on its own.</summary>
+    public static GameObject Music()
+    {
+        var music = GameObject.FindGameObjectWithTag("Music");
+        if (music == null)
+        {
+            music = Obj("Music", null, "Music");
+            var aud = music.AddComponent<AudioSource>();
+            aud.clip = new AudioClip { name = "MusicFon", length = 120f };
+            aud.playOnAwake = false;
+            music.AddComponent<DontDestroy>().MusicBool = true;
+        }
+        return music;
+    }
+
+    /// <summary>A text that follows the chosen language.</summary>
+    public static LanguageText Lang(GameObject go, string eng, string rus)
+    {
+        go.AddComponent<UnityEngine.UI.Text>();
+        var lan = go.AddComponent<LanguageText>();
+        lan.TextENG = eng;
+        lan.TextRUS = rus;
+        return lan;
+    }
+
     /// <summary>Sets a field the inspector would set, public or [SerializeField] private.</summary>
     public static void Set(object target, string field, object value)
     {
