@@ -350,4 +350,31 @@ public class MenuShopTests
         Assert.Equal(0, Pref("Gem"));
         Assert.Equal(5, Pref("100GemForDay"));
     }
+
+    // Job 17: the shop's own buttons
+
+    [Fact]
+    public void ShopButtons_HomeReturnsTheCarousels_ExitHidesTheShopAfterItsAnimationStarts()
+    {
+        Menu(0);
+        MenuScene.Shop.SetActive(true);
+        MenuScene.Home.gameObject.SetActive(true);
+        Play.Frames(1);
+        var shop = MenuScene.Home.Shop;
+        var persy = MenuScene.Home.Persy;
+        float shopY = shop.position.y, persyX = persy.position.x;
+        shop.position = new Vector2(shop.position.x, shopY + 500f);
+        persy.position = new Vector2(persyX - 400f, persy.position.y);
+
+        MenuScene.Home.Act();
+        Assert.Equal(shopY, shop.position.y);
+        Assert.Equal(persyX, persy.position.x);
+
+        MenuScene.ShopExit.Exit();
+        Assert.Equal("Exit", MenuScene.ShopExit._animator.LastState);
+        Assert.True(MenuScene.Shop.activeSelf);
+        Play.Frames(2);
+        Assert.False(MenuScene.Shop.activeSelf);
+        Assert.False(MenuScene.ShopExit.Button.activeSelf);
+    }
 }
