@@ -68,23 +68,15 @@ public static class GameScene
         smenaFona.Other = new Material { name = "SkyOther" };
 
         // The world: tower with the floors, the start ground.
-        var world = Wire.Obj("CanvasGame");
-        world.AddComponent<Canvas>();
-        world.AddComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1f);
-        var levels = Wire.Obj("Levels", world);
-        levels.AddComponent<RectTransform>();
-        Levels = levels.transform;
-        var roditel = Wire.Obj("RoditelFloor", levels, "RoditelFloor");
+        var world = Wire.Canvas("CanvasGame");
+        world.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
+        Levels = BuildTower(world, out Down);
+        var roditel = Wire.Obj("RoditelFloor", Levels.gameObject, "RoditelFloor");
         roditel.AddComponent<RectTransform>();
         RoditelFloor = roditel.transform;
-        var down = Wire.Obj("Down", levels);
-        down.transform.localPosition = new Vector3(0f, -420f, 0f);
-        Down = down.AddComponent<BoxCollider2D>();
 
         // The UI canvas and the player rig.
-        var canvas = Wire.Obj("Canvas");
-        canvas.AddComponent<Canvas>();
-        canvas.AddComponent<RectTransform>();
+        var canvas = Wire.Canvas("Canvas");
         Player = BuildPlayer(canvas, Levels);
         PlayerObj = Player.gameObject;
         PlayerCollider = PlayerObj.GetComponent<Collider2D>();
@@ -237,6 +229,17 @@ public static class GameScene
         // Effect sources follow the effects volume.
         var volume = canvas.AddComponent<VolumeInGameLevel>();
         volume.Aud = new[] { Player.AudSmenaGO, LosePanel.GetComponent<AudioSource>(), click };
+    }
+
+    /// <summary>The tower the climb moves down (Levels), with the start ground "Down" at its foot.</summary>
+    public static Transform BuildTower(GameObject world, out Collider2D down)
+    {
+        var levels = Wire.Obj("Levels", world);
+        levels.AddComponent<RectTransform>();
+        var ground = Wire.Obj("Down", levels);
+        ground.transform.localPosition = new Vector3(0f, -420f, 0f);
+        down = ground.AddComponent<BoxCollider2D>();
+        return levels.transform;
     }
 
     /// <summary>

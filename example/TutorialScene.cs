@@ -66,20 +66,12 @@ public static class TutorialScene
         };
 
         // The world: the tower the climb moves down, with the start ground.
-        var world = Wire.Obj("CanvasTutorial");
-        world.AddComponent<Canvas>();
-        world.AddComponent<RectTransform>();
-        var levels = Wire.Obj("Levels", world);
-        levels.AddComponent<RectTransform>();
-        Levels = levels.transform;
-        var down = Wire.Obj("Down", levels);
-        down.transform.localPosition = new Vector3(0f, -420f, 0f);
-        Down = down.AddComponent<BoxCollider2D>();
+        var world = Wire.Canvas("CanvasTutorial");
+        Levels = GameScene.BuildTower(world, out Down);
+        var levels = Levels.gameObject;
 
         // The UI canvas and the player rig (also makes the SoundManager and UIManager).
-        var canvas = Wire.Obj("Canvas");
-        canvas.AddComponent<Canvas>();
-        canvas.AddComponent<RectTransform>();
+        var canvas = Wire.Canvas("Canvas");
         Player = GameScene.BuildPlayer(canvas, Levels);
         PlayerObj = Player.gameObject;
         PlayerCollider = PlayerObj.GetComponent<Collider2D>();

@@ -22,6 +22,15 @@ public static class Wire
         return go;
     }
 
+    /// <summary>A root canvas (UI or world space).</summary>
+    public static GameObject Canvas(string name)
+    {
+        var go = Obj(name);
+        go.AddComponent<Canvas>();
+        go.AddComponent<RectTransform>();
+        return go;
+    }
+
     /// <summary>The music object the splash keeps, or one made here when a scene is loaded on its own.</summary>
     public static GameObject Music()
     {
