@@ -253,6 +253,14 @@ public class GameTests
         Assert.Equal("VICTORY", G.Player.TextVictory.text);
         Assert.Equal(170, PlayerPrefs.GetInt("Gem"));
         Assert.Equal(3, PlayerPrefs.GetInt("AsianClasicLevel"));
+
+        // No tap after the victory: the run is over, not lost.
+        int propusk = PlayerPrefs.GetInt("ReklamaPropuskaemaja");
+        Play.Seconds(3f);
+        Assert.True(G.Victory.activeSelf);
+        Assert.False(G.GameOver.activeSelf);
+        Assert.DoesNotContain(FirebaseAnalytics.Logged, l => l.Contains("GameOverLevel") || l.Contains("MaxLevel"));
+        Assert.Equal(propusk, PlayerPrefs.GetInt("ReklamaPropuskaemaja"));
     }
 
     // Job 12

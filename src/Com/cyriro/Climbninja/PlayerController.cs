@@ -1253,6 +1253,7 @@ public class PlayerController : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
 					GetComponent<Rigidbody2D> ().simulated = false;
 					_animator.enabled = true;
+					GetComponent<PlayerController> ().enabled = false;
 				if (PlayerPrefs.GetInt ("NoADS") != 1) {
 					// "Pobeda" flips on each win, so only every second win adds to the
 					// interstitial counter. At 5, MessegeNoASD is shown only if an interstitial is
