@@ -23,6 +23,14 @@ public static class Prefabs
         // Pickups and bombs, spawned by GeneracijaFloor (Bomba also turns finished world targets into bombs).
         var gem = Item("Gem", "Gem");
         gem.AddComponent<Animator>();                 // plays "PodborGemAnimka" when picked up
+        Engine.RegisterState("PodborGemAnimka", 1f, (picked, t) =>
+        {
+            // The pickup fades the gem's image from opaque to clear (the tutorial's gems too).
+            var image = picked.GetComponent<Image>();
+            var color = image.color;
+            color.a = 1f - t;
+            image.color = color;
+        });
         var bonus = Ui("Bonus", gem);
         var plus = Ui("TextBonus", bonus);
         plus.AddComponent<Text>();                    // shows "+N" on pickup

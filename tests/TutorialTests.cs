@@ -57,9 +57,10 @@ public class TutorialTests
         Climb(8 * 20);
         Continue();
         Play.Contact(T.PlayerObj, T.Gems[0].gameObject);
-        Climb(100);
+        Climb(30);
         Play.Contact(T.PlayerObj, T.Gems[1].gameObject);
         Climb(100);
+        Assert.True(T.Gems[0] == null && T.Gems[1] == null); // both faded out, though half a second apart
         Continue();
         Play.Contact(T.PlayerObj, T.EndZone.gameObject);
         Continue();

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: assets and engine components that only keep state (sprites, audio, animators,
-// 2D bodies and colliders), and Physics2D's overlap query (no simulation).
+// Stand-in for the Unity engine: assets and engine components that only keep state (sprites, audio, 2D bodies and
+// colliders), animators that play the host's states, and Physics2D's overlap query (no simulation).
 using System;
 using System.Collections.Generic;
 
@@ -35,14 +35,35 @@ namespace UnityEngine
         public void Pause() => playsUntil = -1;
     }
 
+    /// <summary>Plays the states the host registered (Engine.RegisterState); any other state is only recorded.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        [NonSerialized] string playing;
+        [NonSerialized] float played;
 
         /// <summary>The last state played (for the host and tests).</summary>
         public string LastState;
 
-        public void Play(string stateName) => LastState = stateName;
+        public void Play(string stateName)
+        {
+            LastState = stateName;
+            playing = Engine.states.ContainsKey(stateName) ? stateName : null;
+            played = 0f;
+        }
+
+        /// <summary>Each frame while enabled and active: the playing state sets the object for the time played so far.</summary>
+        internal void Sample(float deltaTime)
+        {
+            if (playing == null)
+                return;
+            var (length, sample) = Engine.states[playing];
+            played = Math.Min(played + deltaTime, length);
+            sample(gameObject, played / length);
+            if (played >= length)
+                playing = null;
+        }
+
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }

@@ -16,6 +16,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, (float length, Action<GameObject, float> sample)> states = new Dictionary<string, (float, Action<GameObject, float>)>();
         internal static double now;
         internal static int frameCount;
 
@@ -50,6 +51,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>An animation state: Animator.Play(name) runs it for length seconds, sampled each frame with the part played (0..1).</summary>
+        public static void RegisterState(string name, float length, Action<GameObject, float> sample)
+        {
+            lock (Sync)
+                states[name] = (length, sample);
+        }
+
         /// <summary>Unloads (except DontDestroyOnLoad), builds the scene now, then Awake for its active objects.</summary>
         public static void LoadScene(string name)
         {
@@ -57,7 +65,7 @@ namespace UnityEngine
                 Load(name);
         }
 
-        /// <summary>One frame: Start, Update, Invokes, coroutines, LateUpdate, end-of-frame destroys, pending scene load.</summary>
+        /// <summary>One frame: Start, Update, Invokes, coroutines, animators, LateUpdate, end-of-frame destroys, pending scene load.</summary>
         public static void Frame(float deltaTime)
         {
             lock (Sync)
@@ -83,6 +91,11 @@ namespace UnityEngine
                         Call(mb, "Update");
                 RunInvokes();
                 RunRoutines();
+                foreach (var g in objects.ToArray())
+                    if (g.InScene && g.activeInHierarchy)
+                        foreach (var c in g.components.ToArray())
+                            if (c is Animator animator && animator.enabled && !animator.destroyed)
+                                animator.Sample(deltaTime);
                 foreach (var mb in Scripts())
                     if (Live(mb) && mb.enabled && mb.started)
                         Call(mb, "LateUpdate");
@@ -122,7 +135,7 @@ namespace UnityEngine
                 return objects.Find(g => g.name == name && g.InScene);
         }
 
-        /// <summary>Forgets everything: objects, scenes, prefabs, PlayerPrefs, input, time, invokes, coroutines, urls.</summary>
+        /// <summary>Forgets everything: objects, scenes, prefabs, animation states, PlayerPrefs, input, time, invokes, coroutines, urls.</summary>
         public static void Reset()
         {
             lock (Sync)
@@ -136,6 +149,7 @@ namespace UnityEngine
                 objects.Clear();
                 scenes.Clear();
                 prefabs.Clear();
+                states.Clear();
                 toDestroy.Clear();
                 invokes.Clear();
                 routines.Clear();
