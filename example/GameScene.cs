@@ -186,8 +186,9 @@ public static class GameScene
         NoAdsNo = Wire.Obj("No", MessegeNoASD).AddComponent<PokazReklamyPriOtkazeOtPokupkiPRO>();
         NoAdsNo.GOOtkl = MessegeNoASD;
 
-        // The world shop: characters chosen inside a world, gem packs. Opening it calls
-        // PometkaWorlds.Smena() (marks the characters as picked inside a world) and shows Shop.
+        // The world shop: characters chosen inside a world (only the unlocked ones), gem packs and
+        // switches, in the Menu's carousel. Opening it calls PometkaWorlds.Smena() (marks the
+        // characters as picked inside a world) and shows Shop.
         Shop = Wire.Obj("Shop", canvas, null, false);
         FonShop = Wire.Obj("FonShop", Shop);
         FonShop.AddComponent<Animator>();
@@ -196,22 +197,12 @@ public static class GameScene
         var chosenIcon = Wire.Obj("VybrannyiPers", canvas).AddComponent<Image>();
         var ninjaSprites = new Sprite[5];
         int[] extraLives = { 0, 1, 1, 1, 2 }; // extra lives the characters bring (as in the menu)
-        Ninja = new VyborNinja[5];
         for (int i = 0; i < 5; i++)
-        {
             ninjaSprites[i] = new Sprite { name = "Ninja" + (i + 1) };
-            var n = Wire.Obj("Ninja" + (i + 1), FonShop);
-            n.AddComponent<Image>().sprite = ninjaSprites[i];
-            Ninja[i] = n.AddComponent<VyborNinja>();
-            Ninja[i].NumberNinja = i + 1;
-            Ninja[i].Zhizni = extraLives[i];
-            Ninja[i].txt = Wire.Obj("Zhizni", n).AddComponent<Text>();
-            Ninja[i].ImgIconPers = new[] { chosenIcon };
-            Ninja[i].Shop = Shop;
-            Ninja[i].FonShop = FonShop;
-            Ninja[i].InGame = true;
-            Ninja[i].Aud = click;
-        }
+        var scroll = Wire.Obj("Scroll", Wire.Obj("SelectNinja", FonShop));
+        Ninja = MenuScene.Characters(scroll, ninjaSprites, extraLives, new[] { chosenIcon }, Shop, FonShop, click);
+        foreach (var n in Ninja)
+            n.InGame = true;
         PometkaWorlds = Shop.AddComponent<PometkaVybrPersWorlds>();
         PometkaWorlds.VybNinja = Ninja;
         PometkaWorlds.truuu = true;
@@ -220,6 +211,8 @@ public static class GameScene
         VybrannyiPers.SprVybrPers = ninjaSprites;
 
         var gemShop = Wire.Obj("ShopGems", FonShop);
+        var scrollSwitch = Wire.Obj("ScrollSwitch", Wire.Obj("BuySwitch", FonShop, null, false));
+        Purchaser.Scroll = MenuScene.Carousel(Wire.Obj("Magazine", canvas), Ninja, Wire.Obj("ScrollShop", gemShop), scrollSwitch);
         ShopButtons = gemShop.AddComponent<FindShopScript>();
         ShopButtons.Aud = click;
         ShopButtons.MessegeRestore = Wire.Obj("MessegeRestore", gemShop, null, false);
@@ -304,9 +297,9 @@ public static class GameScene
         pc.TimeRespaunSharik = 0.1f;
         Wire.Set(pc, "m_forceJump", 100f);
         pc.GemZaSwitch = 50;
-        pc.NumberLevelsAsia = 18;
-        pc.NumberLevelsEurope = 21;
-        pc.NumberLevelsAmerican = 40;
+        pc.NumberLevelsAsia = 17;     // the index of each world's last level (the last entry of OneZapusk's tables):
+        pc.NumberLevelsEurope = 20;   // winning it leaves no next level
+        pc.NumberLevelsAmerican = 39;
 
         // Sounds.
         pc.SwitchSound = new AudioClip { name = "SwitchSound", length = 0.3f };

@@ -113,24 +113,7 @@ public static partial class MenuScene
         // Character carousel: choosing starts the game, or (from the world menu) only picks.
         SelectNinja = Mk.Obj("SelectNinja", Shop);
         var scroll = Mk.Obj("Scroll", SelectNinja);
-        Ninja = new VyborNinja[5];
-        var trScroll = new Transform[5];
-        var goScroll = new GameObject[5];
-        for (int i = 0; i < 5; i++)
-        {
-            var go = Mk.Image("Ninja" + (i + 1), scroll, ninjaSpr[i]).gameObject;
-            var v = go.AddComponent<VyborNinja>();
-            v.NumberNinja = i + 1;
-            v.Zhizni = zhizni[i];
-            v.txt = Mk.Text("Zhizni", go);
-            v.ImgIconPers = VybrannyiPers.Img;
-            v.Shop = Shop;
-            v.FonShop = FonShop;
-            v.Aud = click;
-            Ninja[i] = v;
-            trScroll[i] = go.transform;
-            goScroll[i] = go;
-        }
+        Ninja = Characters(scroll, ninjaSpr, zhizni, VybrannyiPers.Img, Shop, FonShop, click);
         PometkaMenu.VybNinja = Ninja;
         PometkaWorlds.VybNinja = Ninja;
 
@@ -152,18 +135,11 @@ public static partial class MenuScene
         // Gem packs carousel; the first entry is the ad removal (hidden once bought).
         Buy = Mk.Obj("Buy", Shop, false);
         var scrollShop = Mk.Obj("ScrollShop", Buy);
-        string[] packs = { "NoADS", "100", "200", "500", "1000", "2500", "5000", "15000", "350000" };
-        var trShop = new Transform[packs.Length];
-        for (int i = 0; i < packs.Length; i++)
-            trShop[i] = Mk.Obj("Pack" + packs[i], scrollShop).transform;
         var messegeRestore = Mk.Obj("MessegeRestore", Buy, false);
 
         // Direction switches for gems.
         BuySwitch = Mk.Obj("BuySwitch", Shop, false);
         var scrollSwitch = Mk.Obj("ScrollSwitch", BuySwitch);
-        var trSwitch = new Transform[7];
-        for (int i = 0; i < 7; i++)
-            trSwitch[i] = Mk.Obj("Switch" + (i + 1), scrollSwitch).transform;
         var messegeBuy = Mk.Obj("MessegeBuy", BuySwitch, false);
         var noGems = Mk.Obj("NoGems", BuySwitch, false);
 
@@ -192,20 +168,7 @@ public static partial class MenuScene
 
         // Shop scripts on an object that stays active, so their touch tracking always runs.
         var magazine = Mk.Obj("Magazine", Canvas);
-        Scroll = magazine.AddComponent<ScrollToButton>();
-        Scroll.Scroll = scroll.transform;
-        Scroll.ScrollShop = scrollShop.transform;
-        Scroll.ScrollSwitch = scrollSwitch.transform;
-        Scroll.TrScroll = trScroll;
-        Scroll.GOScroll = goScroll;
-        Scroll.TrShop = trShop;
-        Scroll.TrSwitch = trSwitch;
-        Scroll.NachaloScroll = 0;
-        Scroll.OtstupScroll = 400;
-        Scroll.NachaloShop = 0;
-        Scroll.OtstupShop = 600;
-        Scroll.NachaloSwitch = 0;
-        Scroll.OtstupSwitch = 600;
+        Scroll = Carousel(magazine, Ninja, scrollShop, scrollSwitch);
         Purchaser.Scroll = Scroll;
 
         Unlock = magazine.AddComponent<UnlockPersonazhi>();
@@ -281,6 +244,59 @@ public static partial class MenuScene
         }
 
         BuildPanels(Canvas);
+    }
+
+    /// <summary>Characters 1..5 under scroll (sprite, extra lives); choosing one shows it on icons and closes the shop.</summary>
+    public static VyborNinja[] Characters(GameObject scroll, Sprite[] ninjaSpr, int[] zhizni, Image[] icons,
+        GameObject shop, GameObject fonShop, AudioSource click)
+    {
+        var ninja = new VyborNinja[5];
+        for (int i = 0; i < 5; i++)
+        {
+            var go = Mk.Image("Ninja" + (i + 1), scroll, ninjaSpr[i]).gameObject;
+            var v = go.AddComponent<VyborNinja>();
+            v.NumberNinja = i + 1;
+            v.Zhizni = zhizni[i];
+            v.txt = Mk.Text("Zhizni", go);
+            v.ImgIconPers = icons;
+            v.Shop = shop;
+            v.FonShop = fonShop;
+            v.Aud = click;
+            ninja[i] = v;
+        }
+        return ninja;
+    }
+
+    /// <summary>
+    /// The shop's carousels, laid out by a ScrollToButton on holder (an object that stays active): the
+    /// characters (hidden while locked), the gem packs under scrollShop (first the ad removal) and the
+    /// switch packs under scrollSwitch.
+    /// </summary>
+    public static ScrollToButton Carousel(GameObject holder, VyborNinja[] ninja, GameObject scrollShop, GameObject scrollSwitch)
+    {
+        string[] packs = { "NoADS", "100", "200", "500", "1000", "2500", "5000", "15000", "350000" };
+        var trShop = new Transform[packs.Length];
+        for (int i = 0; i < packs.Length; i++)
+            trShop[i] = Mk.Obj("Pack" + packs[i], scrollShop).transform;
+        var trSwitch = new Transform[7];
+        for (int i = 0; i < 7; i++)
+            trSwitch[i] = Mk.Obj("Switch" + (i + 1), scrollSwitch).transform;
+
+        var scroll = holder.AddComponent<ScrollToButton>();
+        scroll.Scroll = ninja[0].transform.parent;
+        scroll.ScrollShop = scrollShop.transform;
+        scroll.ScrollSwitch = scrollSwitch.transform;
+        scroll.TrScroll = System.Array.ConvertAll(ninja, n => n.transform);
+        scroll.GOScroll = System.Array.ConvertAll(ninja, n => n.gameObject);
+        scroll.TrShop = trShop;
+        scroll.TrSwitch = trSwitch;
+        scroll.NachaloScroll = 0;
+        scroll.OtstupScroll = 400;
+        scroll.NachaloShop = 0;
+        scroll.OtstupShop = 600;
+        scroll.NachaloSwitch = 0;
+        scroll.OtstupSwitch = 600;
+        return scroll;
     }
 
     /// <summary>Small builders for this half of the scene.</summary>

@@ -39,7 +39,12 @@ public static class Prefabs
         Add("Worlds/Serdce", Item("Serdce", "Serdce"));
         Add("Worlds/Switch", Item("Switch", "Switch"));
         Add("Worlds/Bomba", Bomba("Bomba"));
-        Add("Worlds/BombaRed", Bomba("BombaRed"));
+        var red = Bomba("BombaRed");
+        var warning = Ui("Izbegat", red, 0f, 120f);   // the warning shown with the first red bomb of a run
+        warning.AddComponent<Image>().sprite = new Sprite { name = "Izbegat" };
+        warning.SetActive(false);
+        red.AddComponent<IzbegatOneBomba>().GO = warning;
+        Add("Worlds/BombaRed", red);
 
         // World targets: the tag tells the player which target it is; the floor copies the sprite to the icons.
         foreach (var world in new[] { "AsianClassic", "NewEurope", "AmericanGold" })

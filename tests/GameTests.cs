@@ -148,9 +148,20 @@ public class GameTests
     }
 
     [Fact]
-    public void RedBomb_CostsFiveLives()
+    public void RedBomb_FirstOfTheRunWarns_CostsFiveLives()
     {
-        Load(() => PlayerPrefs.SetInt("Zhizni", 6));
+        Load(() =>
+        {
+            PlayerPrefs.SetInt("Zhizni", 6);
+            PlayerPrefs.SetInt("IzbegatRed", 1); // warned in an earlier run
+        });
+        var first = Spawn("BombaRed");
+        Play.Frames(1);
+        var second = Spawn("BombaRed", 40f);
+        Play.Frames(1);
+        Assert.True(first.GetComponent<IzbegatOneBomba>().GO.activeSelf);
+        Assert.False(second.GetComponent<IzbegatOneBomba>().GO.activeSelf);
+
         HitAfterGrace("BombaRed");
 
         Assert.Equal(1, PlayerPrefs.GetInt("ZhizniUI"));
@@ -253,6 +264,8 @@ public class GameTests
         Assert.Equal("VICTORY", G.Player.TextVictory.text);
         Assert.Equal(170, PlayerPrefs.GetInt("Gem"));
         Assert.Equal(3, PlayerPrefs.GetInt("AsianClasicLevel"));
+        Assert.True(G.Player.ButtonNext.activeSelf);
+        Assert.Equal("NEXT LEVEL", G.Player.ButtonNext.GetComponentInChildren<UnityEngine.UI.Text>().text);
 
         // No tap after the victory: the run is over, not lost.
         int propusk = PlayerPrefs.GetInt("ReklamaPropuskaemaja");
@@ -261,6 +274,31 @@ public class GameTests
         Assert.False(G.GameOver.activeSelf);
         Assert.DoesNotContain(FirebaseAnalytics.Logged, l => l.Contains("GameOverLevel") || l.Contains("MaxLevel"));
         Assert.Equal(propusk, PlayerPrefs.GetInt("ReklamaPropuskaemaja"));
+    }
+
+    [Theory]
+    [InlineData("AsianClassicLoad", "AsianClasicLevel", "AsianClassic", 17)]
+    [InlineData("NewEuropeLoad", "NewEuropeLevel", "NewEurope", 20)]
+    [InlineData("AmericanGoldLoad", "AmericanGoldLevel", "AmericanGold", 39)]
+    public void WorldLastLevel_VictoryOffersNoNextLevel(string load, string levelKey, string world, int last)
+    {
+        Load(() =>
+        {
+            PlayerPrefs.DeleteKey("OsnLevel");
+            PlayerPrefs.SetInt(load, 1);
+            PlayerPrefs.SetInt(levelKey, last);
+            for (int k = 1; k <= 4; k++)
+                PlayerPrefs.SetInt(world + k + last, 1);
+        });
+        for (int k = 1; k <= 4; k++)
+        {
+            Play.Contact(G.PlayerObj, Spawn(world + k));
+            Play.Frames(5);
+        }
+
+        Assert.True(G.Victory.activeSelf);
+        Assert.False(G.Player.ButtonNext.activeSelf);
+        Assert.Equal(last + 1, PlayerPrefs.GetInt(levelKey));
     }
 
     // Job 12

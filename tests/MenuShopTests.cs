@@ -131,6 +131,22 @@ public class MenuShopTests
         Assert.Equal("Game", Application.loadedLevelName);
         Assert.Equal(1, Pref("BirdType"));
         Assert.Equal(0, Pref("Zhizni"));
+
+        // Inside a world level, the world shop offers only the unlocked characters.
+        PlayerPrefs.DeleteKey("OsnLevel");
+        PlayerPrefs.SetInt("AsianClassicLoad", 1);
+        Engine.LoadScene("Game");
+        Play.Frames(1);
+        Assert.False(GameScene.Ninja[1].gameObject.activeSelf);
+        Assert.True(GameScene.Ninja[2].gameObject.activeSelf);
+        GameScene.Shop.SetActive(true);
+        GameScene.PometkaWorlds.Smena();
+        Play.Tap(X, Y);
+        GameScene.Ninja[2].Vybor();
+        Engine.Touch(X, Y, TouchPhase.Ended);
+        Play.Frames(1);
+        Assert.Equal(3, Pref("BirdType"));
+        Assert.False(GameScene.Shop.activeSelf);
     }
 
     [Fact]
