@@ -104,9 +104,9 @@ public class Tutorial : MonoBehaviour {
         if (Shag == 3)
         {
             Fon1.transform.localPosition = new Vector2(Fon1.transform.localPosition.x, -136);
+            PlayerTr.localPosition = new Vector2(PlayerPrefs.GetFloat("PlayerTutorX"), PlayerPrefs.GetFloat("PlayerTutorY"));
             Gem1.transform.localPosition = new Vector2(-80, PlayerControllers.gameObject.transform.localPosition.y + 240);
             Gem2.transform.localPosition = new Vector2(70, PlayerControllers.gameObject.transform.localPosition.y + 220);
-            PlayerTr.localPosition = new Vector2(PlayerPrefs.GetFloat("PlayerTutorX"), PlayerPrefs.GetFloat("PlayerTutorY"));
             Gem1.transform.SetParent(RoditelForGems);
             Gem2.transform.SetParent(RoditelForGems);
             Porazhenie.transform.localPosition = new Vector2(0, 0);

@@ -93,6 +93,10 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("Best"));
         Assert.Equal("2", G.BestFloorText.text);
         Assert.Equal(2, PlayerPrefs.GetInt("SaveNumberEtazha"));
+
+        var fallen = G.Players.localPosition; // the run is over: taps move nothing behind the screen
+        Climb(1f);
+        Assert.Equal(fallen, G.Players.localPosition);
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public class TutorialTests
         {
             PlayerPrefs.SetInt("ShagTutor", shag);
             PlayerPrefs.SetFloat("PlayerTutorX", 30f);
-            PlayerPrefs.SetFloat("PlayerTutorY", -350f);
+            PlayerPrefs.SetFloat("PlayerTutorY", -300f);
         }
         Engine.LoadScene("Tutorial");
     }
@@ -122,10 +122,11 @@ public class TutorialTests
     {
         Load(shag);
 
-        Assert.Equal(new Vector3(30f, -350f, 0f), T.PlayerObj.transform.localPosition);
+        Assert.Equal(new Vector3(30f, -300f, 0f), T.PlayerObj.transform.localPosition);
         Assert.True(shag switch
         {
-            3 => T.Tutor.Porazhenie.activeSelf && T.Tutor.Gem1.transform.parent == T.Levels,
+            3 => T.Tutor.Porazhenie.activeSelf && T.Tutor.Gem1.transform.parent == T.Levels
+                && T.Tutor.Gem1.transform.position.y == T.PlayerObj.transform.position.y + 240f,
             4 => !T.Tutor.Gem1.activeSelf && !T.Tutor.Gem2.activeSelf,
             _ => T.Tutor.BigShipy.activeSelf && T.EndZone.Ends,
         });

@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static int frameCount;
 
         static readonly Dictionary<string, (int index, Action build)> scenes = new Dictionary<string, (int, Action)>();
-        static readonly List<Object> toDestroy = new List<Object>();
+        static readonly List<(Object obj, double due)> toDestroy = new List<(Object, double)>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -377,12 +377,12 @@ namespace UnityEngine
 
         // --- Destroy ---
 
-        internal static void Destroy(Object obj)
+        internal static void Destroy(Object obj, float t = 0f)
         {
             if (obj is null)
                 return;
             lock (Sync)
-                toDestroy.Add(obj);
+                toDestroy.Add((obj, now + t));
         }
 
         static void Kill(GameObject g)
@@ -396,7 +396,9 @@ namespace UnityEngine
 
         static void ApplyDestroys()
         {
-            foreach (var o in toDestroy)
+            var due = toDestroy.FindAll(d => d.due <= now + 1e-6);
+            toDestroy.RemoveAll(d => d.due <= now + 1e-6);
+            foreach (var (o, _) in due)
             {
                 if (o.destroyed)
                     continue;
@@ -415,7 +417,6 @@ namespace UnityEngine
                 else
                     o.destroyed = true;
             }
-            toDestroy.Clear();
             objects.RemoveAll(g => g.destroyed);
         }
 

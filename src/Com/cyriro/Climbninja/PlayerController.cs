@@ -444,6 +444,7 @@ public class PlayerController : MonoBehaviour {
 						_animator.GetComponent<OtklSound> ().enabled = true;
 						WorldsGOs.SetActive (false);
 						GameOver.SetActive (true);
+						GetComponent<PlayerController> ().enabled = false;
 						if (PlayerPrefs.GetInt ("NoADS") != 1) {
 							PlayerPrefs.SetInt ("ReklamaPropuskaemaja", PlayerPrefs.GetInt ("ReklamaPropuskaemaja") + 1);
 						}
@@ -1192,8 +1193,7 @@ public class PlayerController : MonoBehaviour {
 				PlayerPrefs.SetInt ("Gem", PlayerPrefs.GetInt ("Gem") + 1 + Mathf.FloorToInt (PlayerPrefs.GetInt ("NumberEtazha") / 10));
 				GemText.text = PlayerPrefs.GetInt ("Gem").ToString ();
 				// The gem is not destroyed at once. Its collider is turned off and it is kept for
-				// 1.5 s so the pickup animation can play. GemForDestroy holds only the latest gem,
-				// so a second gem within 1.5 s replaces the first one here.
+				// 1.5 s so the pickup animation can play.
 				GemForDestroy = other.gameObject;
 				other.gameObject.GetComponent<ActCircleCollider> ().x = 100f;
 				other.gameObject.GetComponent<CircleCollider2D> ().enabled = false;
@@ -1204,7 +1204,7 @@ public class PlayerController : MonoBehaviour {
 					AudSounds.clip = SoundGem;
 					AudSounds.Play ();
 				}
-				Invoke ("DestroyGem", 1.5f);
+				Destroy (other.gameObject, 1.5f);
 			}
 		}
 		if (other.tag == "Switch") {
