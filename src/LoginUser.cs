@@ -1,6 +1,7 @@
 using System;
 using Firebase.Database;
 using Firebase.Auth;
+using Firebase.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -91,7 +92,7 @@ public class LoginUser : MonoBehaviour
 
     private void AutForStart()
     {
-        auth.SignInWithEmailAndPasswordAsync(PlayerPrefs.GetString("Email"), PlayerPrefs.GetString("Password")).ContinueWith(task =>
+        auth.SignInWithEmailAndPasswordAsync(PlayerPrefs.GetString("Email"), PlayerPrefs.GetString("Password")).ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled)
             {
@@ -122,11 +123,11 @@ public class LoginUser : MonoBehaviour
 
     public void Bonus()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("Bonus").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("Bonus").GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsCompleted && !task.IsFaulted)
             {
-                string BonusUser = task.Result.Value.ToString();
+                string BonusUser = Convert.ToString(task.Result.Value);
 
                 if (BonusUser == "1")
                 {
@@ -208,12 +209,17 @@ public class LoginUser : MonoBehaviour
             {
                 AttentionPasswordLogIn.SetActive(true);
             }
+
+            if (NoSimv)
+            {
+                AttentionEmailLogIn.SetActive(true);
+            }
         }
     }
 
     void Autorizathionss()
     {
-        auth.SignInWithEmailAndPasswordAsync(NameUserLogIn.text, PasswordUserLogIn.text).ContinueWith(task =>
+        auth.SignInWithEmailAndPasswordAsync(NameUserLogIn.text, PasswordUserLogIn.text).ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled)
             {
@@ -262,7 +268,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("NewEuropeOpen") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("NewEuropeOpen").SetValueAsync(1).ContinueWith(task1 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("NewEuropeOpen").SetValueAsync(1).ContinueWithOnMainThread(task1 =>
             {
                 if (task1.IsCompleted)
                 {
@@ -280,7 +286,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("AmericanGoldOpen") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("AmericanGoldOpen").SetValueAsync(1).ContinueWith(task2 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("AmericanGoldOpen").SetValueAsync(1).ContinueWithOnMainThread(task2 =>
             {
                 if (task2.IsCompleted)
                 {
@@ -298,7 +304,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers1") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers1").SetValueAsync(1).ContinueWith(task3 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers1").SetValueAsync(1).ContinueWithOnMainThread(task3 =>
             {
                 if (task3.IsCompleted)
                 {
@@ -316,7 +322,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers2") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers2").SetValueAsync(1).ContinueWith(task4 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers2").SetValueAsync(1).ContinueWithOnMainThread(task4 =>
             {
                 if (task4.IsCompleted)
                 {
@@ -334,7 +340,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers3") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers3").SetValueAsync(1).ContinueWith(task5 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers3").SetValueAsync(1).ContinueWithOnMainThread(task5 =>
             {
                 if (task5.IsCompleted)
                 {
@@ -352,7 +358,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers4") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers4").SetValueAsync(1).ContinueWith(task6 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers4").SetValueAsync(1).ContinueWithOnMainThread(task6 =>
             {
                 if (task6.IsCompleted)
                 {
@@ -370,7 +376,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers5") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers5").SetValueAsync(1).ContinueWith(task7 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers5").SetValueAsync(1).ContinueWithOnMainThread(task7 =>
             {
                 if (task7.IsCompleted)
                 {
@@ -388,7 +394,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers6") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers6").SetValueAsync(1).ContinueWith(task8 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers6").SetValueAsync(1).ContinueWithOnMainThread(task8 =>
             {
                 if (task8.IsCompleted)
                 {
@@ -406,7 +412,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers7") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers7").SetValueAsync(1).ContinueWith(task9 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers7").SetValueAsync(1).ContinueWithOnMainThread(task9 =>
             {
                 if (task9.IsCompleted)
                 {
@@ -424,7 +430,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers8") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers8").SetValueAsync(1).ContinueWith(task10 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers8").SetValueAsync(1).ContinueWithOnMainThread(task10 =>
             {
                 if (task10.IsCompleted)
                 {
@@ -442,7 +448,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("UnlockPers9") == 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers9").SetValueAsync(1).ContinueWith(task11 =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers9").SetValueAsync(1).ContinueWithOnMainThread(task11 =>
             {
                 if (task11.IsCompleted)
                 {
@@ -465,7 +471,7 @@ public class LoginUser : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Vosstanovit") != 1)
         {
-            reference.Child(PlayerPrefs.GetString("UserID")).Child("NewEuropeOpen").GetValueAsync().ContinueWith(task =>
+            reference.Child(PlayerPrefs.GetString("UserID")).Child("NewEuropeOpen").GetValueAsync().ContinueWithOnMainThread(task =>
             {
                 if (task.IsCompleted)
                 {
@@ -493,7 +499,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst2()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("AmericanGoldOpen").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("AmericanGoldOpen").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -515,7 +521,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst3()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers1").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers1").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -537,7 +543,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst4()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers2").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers2").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -559,7 +565,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst5()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers3").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers3").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -581,7 +587,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst6()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers4").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers4").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -603,7 +609,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst7()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers5").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers5").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -625,7 +631,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst8()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers6").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers6").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -647,7 +653,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst9()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers7").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers7").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -669,7 +675,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst10()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers8").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers8").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -691,7 +697,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst11()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers9").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("UnlockPers9").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -713,7 +719,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst12()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("SwitchSave").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("SwitchSave").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -748,7 +754,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst13()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("Gem").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("Gem").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -783,7 +789,7 @@ public class LoginUser : MonoBehaviour
 
     public void BonusSwitch()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("SwitchSaveBonus").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("SwitchSaveBonus").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -810,7 +816,7 @@ public class LoginUser : MonoBehaviour
 
     public void BonusGem()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("GemBonus").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("GemBonus").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -837,7 +843,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst14()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("Bonus").SetValueAsync(0).ContinueWith(tasks =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("Bonus").SetValueAsync(0).ContinueWithOnMainThread(tasks =>
         {
             if (tasks.IsCompleted)
             {
@@ -848,7 +854,7 @@ public class LoginUser : MonoBehaviour
 
     public void SaveDateRegister()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").GetValueAsync().ContinueWith(task =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsCompleted)
             {
@@ -860,7 +866,7 @@ public class LoginUser : MonoBehaviour
                     PlayerPrefs.SetInt("MonthQ", DateTime.Now.Month);
                     PlayerPrefs.SetInt("DaysQ", DateTime.Now.Day);
 
-                    reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").SetValueAsync(PlayerPrefs.GetInt("DaysQ").ToString() + "." + PlayerPrefs.GetInt("MonthQ").ToString() + "." + PlayerPrefs.GetInt("YersQ")).ContinueWith(task9 =>
+                    reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").SetValueAsync(PlayerPrefs.GetInt("DaysQ").ToString() + "." + PlayerPrefs.GetInt("MonthQ").ToString() + "." + PlayerPrefs.GetInt("YersQ")).ContinueWithOnMainThread(task9 =>
                     {
                         if (task9.IsCompleted)
                         {
@@ -872,7 +878,7 @@ public class LoginUser : MonoBehaviour
                 }
                 else
                 {
-                    reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").GetValueAsync().ContinueWith(task1 =>
+                    reference.Child(PlayerPrefs.GetString("UserID")).Child("DateRegisterUser").GetValueAsync().ContinueWithOnMainThread(task1 =>
                     {
                         if (task1.IsCompleted)
                         {
@@ -899,7 +905,7 @@ public class LoginUser : MonoBehaviour
 
     public void Vosst15()
     {
-        reference.Child(PlayerPrefs.GetString("UserID")).Child("Gem").SetValueAsync(PlayerPrefs.GetInt("Gem")).ContinueWith(tasks26 =>
+        reference.Child(PlayerPrefs.GetString("UserID")).Child("Gem").SetValueAsync(PlayerPrefs.GetInt("Gem")).ContinueWithOnMainThread(tasks26 =>
         {
             if (tasks26.IsCompleted)
             {
@@ -920,6 +926,7 @@ public class LoginUser : MonoBehaviour
         TextLogOut.SetActive(false);
 
         PlayerPrefs.DeleteKey("Email");
+        PlayerPrefs.DeleteKey("Password");
         PlayerPrefs.DeleteKey("AutGood");
     }
 
@@ -969,15 +976,19 @@ public class LoginUser : MonoBehaviour
 
     void NewUser()
     {
-        auth.CreateUserWithEmailAndPasswordAsync(NameUserText.text, PasswordUserText.text).ContinueWith(task =>
+        auth.CreateUserWithEmailAndPasswordAsync(NameUserText.text, PasswordUserText.text).ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled)
             {
+                AttentionEmail.SetActive(true);
+                AttentionPassword.SetActive(true);
                 Debug.LogError("CreateUserWithEmailAndPasswordAsync was canceled.");
                 return;
             }
             if (task.IsFaulted)
             {
+                AttentionEmail.SetActive(true);
+                AttentionPassword.SetActive(true);
                 Debug.LogError("CreateUserWithEmailAndPasswordAsync encountered an error: " + task.Exception);
                 return;
             }

@@ -128,6 +128,7 @@ public class MenuPanelTests
         Assert.True(login.TextLogIn.activeSelf);
         Assert.False(login.LogOut.activeSelf);
         Assert.Equal("", PlayerPrefs.GetString("Email"));
+        Assert.Equal("", PlayerPrefs.GetString("Password"));
         Assert.Equal(0, Pref("AutGood"));
     }
 
@@ -137,7 +138,7 @@ public class MenuPanelTests
     [InlineData(true, Email, "abc", false, true)]
     [InlineData(false, "ninja@mailcom", "secret", true, false)]
     [InlineData(false, Email, "abc", false, true)]
-    [InlineData(false, "nin#ja@mail.com", "secret", false, false)]
+    [InlineData(false, "nin#ja@mail.com", "secret", true, false)]
     public void AccountForms_BadAddressOrShortPassword_WarnsAndSendsNothing(bool register, string email, string password,
         bool emailWarning, bool passwordWarning)
     {

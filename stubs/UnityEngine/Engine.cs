@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -25,7 +26,10 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly List<Action> posted = new List<Action>();
         static string sceneToLoad;
+        // The thread that runs the frames; the engine's API refuses other threads, as Unity's does.
+        static Thread mainThread;
         static long invokeCount;
         // True while a scene builder runs, and before the first scene or frame: no Awake until the world runs.
         static bool building = true;
@@ -65,7 +69,7 @@ namespace UnityEngine
                 Load(name);
         }
 
-        /// <summary>One frame: Start, Update, Invokes, coroutines, animators, LateUpdate, end-of-frame destroys, pending scene load.</summary>
+        /// <summary>One frame: Start, Update, posted main-thread work, Invokes, coroutines, animators, LateUpdate, end-of-frame destroys, pending scene load.</summary>
         public static void Frame(float deltaTime)
         {
             lock (Sync)
@@ -75,6 +79,7 @@ namespace UnityEngine
                     building = false;
                     AwakeAll();
                 }
+                mainThread = Thread.CurrentThread;
                 frameCount++;
                 now += deltaTime;
                 Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
@@ -89,6 +94,11 @@ namespace UnityEngine
                 foreach (var mb in Scripts())
                     if (Live(mb) && mb.enabled && mb.started)
                         Call(mb, "Update");
+                foreach (var action in posted.ToArray())
+                {
+                    posted.Remove(action);
+                    action();
+                }
                 RunInvokes();
                 RunRoutines();
                 foreach (var g in objects.ToArray())
@@ -153,10 +163,12 @@ namespace UnityEngine
                 toDestroy.Clear();
                 invokes.Clear();
                 routines.Clear();
+                posted.Clear();
                 OpenedUrls.Clear();
                 PlayerPrefs.Clear();
                 Input.Clear();
                 sceneToLoad = null;
+                mainThread = Thread.CurrentThread;
                 building = true;
                 now = 0;
                 frameCount = 0;
@@ -306,10 +318,24 @@ namespace UnityEngine
                         AwakeScript(mb);
         }
 
+        /// <summary>Runs the action on the main thread, in the next frame after the scripts' Update.</summary>
+        internal static void Post(Action action)
+        {
+            lock (Sync)
+                posted.Add(action);
+        }
+
+        internal static void MainThread(string member)
+        {
+            if (mainThread != null && Thread.CurrentThread != mainThread)
+                throw new InvalidOperationException(member + " can only be called from the main thread.");
+        }
+
         // --- Invoke and coroutines ---
 
         internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
         {
+            MainThread("Invoke");
             lock (Sync)
             {
                 if (Method(mb.GetType(), name) == null)

@@ -56,6 +56,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Engine.MainThread("SetActive");
             lock (Engine.Sync)
             {
                 bool was = activeInHierarchy;

@@ -10,18 +10,21 @@ namespace UnityEngine
 
         public static int GetInt(string key)
         {
+            Engine.MainThread("GetInt");
             lock (Engine.Sync)
                 return values.TryGetValue(key, out var v) && v is int i ? i : 0;
         }
 
         public static float GetFloat(string key)
         {
+            Engine.MainThread("GetFloat");
             lock (Engine.Sync)
                 return values.TryGetValue(key, out var v) && v is float f ? f : 0f;
         }
 
         public static string GetString(string key)
         {
+            Engine.MainThread("GetString");
             lock (Engine.Sync)
                 return values.TryGetValue(key, out var v) && v is string s ? s : "";
         }
@@ -32,12 +35,14 @@ namespace UnityEngine
 
         public static void DeleteKey(string key)
         {
+            Engine.MainThread("DeleteKey");
             lock (Engine.Sync)
                 values.Remove(key);
         }
 
         static void Set(string key, object value)
         {
+            Engine.MainThread("PlayerPrefs.Set");
             lock (Engine.Sync)
                 values[key] = value;
         }
