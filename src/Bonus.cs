@@ -61,18 +61,18 @@ public class Bonus : MonoBehaviour
             PlayerPrefs.SetInt("SelLang", 1);
             VybJaz = true;
         }
-        else if (PlayerPrefs.GetInt("Days") != System.DateTime.Now.Day)
+        else if (PlayerPrefs.GetInt("Days") != System.DateTime.Now.Day || PlayerPrefs.GetInt("Month") != System.DateTime.Now.Month || PlayerPrefs.GetInt("Yers") != System.DateTime.Now.Year)
         {
-            // Yesterday in the same month continues the streak. Only the day number is compared,
-            // so a gap of exactly a month also passes.
-            if(PlayerPrefs.GetInt("Days")== System.DateTime.Now.Day - 1)
+            // Yesterday in the same month and year continues the streak; a later month or year
+            // counts as a missed day.
+            if(PlayerPrefs.GetInt("Days")== System.DateTime.Now.Day - 1 && PlayerPrefs.GetInt("Month") == System.DateTime.Now.Month && PlayerPrefs.GetInt("Yers") == System.DateTime.Now.Year)
             {
                 PlayerPrefs.SetInt("BonusStalo", PlayerPrefs.GetInt("BonusStalo") + 1);
                 PlayerPrefs.SetInt("Yers", System.DateTime.Now.Year);
                 PlayerPrefs.SetInt("Month", System.DateTime.Now.Month);
                 PlayerPrefs.SetInt("Days", System.DateTime.Now.Day);
             }
-            else if (System.DateTime.Now.Day == 1 && PlayerPrefs.GetInt("Days") == System.DateTime.DaysInMonth(PlayerPrefs.GetInt("Yers"), PlayerPrefs.GetInt("Month")))
+            else if (System.DateTime.Now.Day == 1 && PlayerPrefs.GetInt("Days") == System.DateTime.DaysInMonth(PlayerPrefs.GetInt("Yers"), PlayerPrefs.GetInt("Month")) && PlayerPrefs.GetInt("Month") == System.DateTime.Now.AddDays(-1).Month && PlayerPrefs.GetInt("Yers") == System.DateTime.Now.AddDays(-1).Year)
             {
                 PlayerPrefs.SetInt("BonusStalo", PlayerPrefs.GetInt("BonusStalo") + 1);
                 PlayerPrefs.SetInt("Yers", System.DateTime.Now.Year);

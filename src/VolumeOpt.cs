@@ -25,6 +25,8 @@ public class VolumeOpt : MonoBehaviour {
            ButMusic.sprite = VyklMusic;
            ActMusic = true;
        }
+       ActZvuk = true;//после старта ползунок снимает выключение, с какой бы кнопки оно ни было
+       ActMusic = true;
 	}
     public void MusicVolume() {//процесс громкости музыки и переключения спрайта выключения 
                                //ВКЛ-выкл

@@ -28,8 +28,8 @@ public class VolumeOptions : MonoBehaviour {
 
 		}
 
-		// Starts at 1, so slot 0 keeps its current volume at startup.
-		for (int i = 1; i < MusicAud.Length; i++) {
+		// Every slot, 0 included, takes the saved music volume at startup.
+		for (int i = 0; i < MusicAud.Length; i++) {
 				MusicAud [i].volume = PlayerPrefs.GetFloat ("VolumeMusic");
 			} 
 
