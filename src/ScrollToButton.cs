@@ -175,6 +175,7 @@ public class ScrollToButton : MonoBehaviour
             PositionsStepShop[i] = i * OtstupShop;
             PositionsStepShop[i] = -PositionsStepShop[i];
         }
+        EndNumberPositionsShop = Mathf.Clamp(EndNumberPositionsShop, 0, PositionsStepShop.Length - 1);
     }
     /// <summary>
     /// Sides false means swipes and arrows drive the character carousel; true means the shop, or
@@ -206,8 +207,8 @@ public class ScrollToButton : MonoBehaviour
     //Кнопки со стрелочкаим влево и вправо
     public void Lefts()
     {
-        // A button press falls through to the switch carousel when the selected carousel is
-        // already at its end.
+        // A button press moves only the carousel that swipes drive (see UpBool), and nothing when
+        // that carousel is already at its end.
         if (!Sides && EndNumberPositionsScroll - 0 > 0)
         {
             EndNumberPositionsScroll--;
@@ -218,7 +219,7 @@ public class ScrollToButton : MonoBehaviour
             EndNumberPositionsShop--;
         }
         else
-        if (EndNumberPositionsSwitch - 0 > 0)
+        if (Sides && !ScrollShop.gameObject.activeInHierarchy && EndNumberPositionsSwitch - 0 > 0)
         {
             EndNumberPositionsSwitch--;
         }
@@ -235,18 +236,18 @@ public class ScrollToButton : MonoBehaviour
             EndNumberPositionsShop++;
         }
         else
-        if (EndNumberPositionsSwitch + 1 < PositionsStepSwitch.Length)
+        if (Sides && !ScrollShop.gameObject.activeInHierarchy && EndNumberPositionsSwitch + 1 < PositionsStepSwitch.Length)
         {
             EndNumberPositionsSwitch++;
         }
     }
     void Update()
     {
-        // Only one-finger touches above the bottom quarter of the screen count as swipes, leaving
-        // the lower buttons usable.
-        if (Input.touchCount == 1)
+        // Only the first finger's touches above the bottom quarter of the screen start swipes, leaving
+        // the lower buttons usable; a swipe once started ends wherever the finger ends or is cancelled.
+        if (Input.touchCount > 0)
         {
-            if (Input.GetTouch(0).position.y > Screen.height / 4)
+            if (Input.GetTouch(0).position.y > Screen.height / 4 || ActScroll || ActShop || ActSwitch)
             {
                 if (!Sides)
                 {
@@ -268,7 +269,7 @@ public class ScrollToButton : MonoBehaviour
                         xx = Input.GetTouch(0).position.x;
                         EndPosX = Input.GetTouch(0).position.x;
                     }
-                    if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                    if ((Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) && ActScroll)
                     {
                         
                         ActScroll = false;
@@ -318,7 +319,7 @@ public class ScrollToButton : MonoBehaviour
                         yy = Input.GetTouch(0).position.x;
                         EndPosY = Input.GetTouch(0).position.x;
                     }
-                    if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                    if ((Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) && ActShop)
                     {
                         ActScroll = false;
                         ActShop = false;
@@ -364,7 +365,7 @@ public class ScrollToButton : MonoBehaviour
                         zz = Input.GetTouch(0).position.x;
                         EndPosZ = Input.GetTouch(0).position.x;
                     }
-                    if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                    if ((Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) && ActSwitch)
                     {
                         ActSwitch = false;
                         ActSwitch = false;

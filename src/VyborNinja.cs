@@ -76,7 +76,7 @@ public class VyborNinja : MonoBehaviour {
         }
     }
     public void Vybr() {//основной метод выбора ниндзя в погоне за тем чтобы достать этот скрипт из мира чтобы нормально выбрать ниндзя из мира
-        Ends = Input.GetTouch(0).position.x;
+        Ends = Input.mousePosition.x;//касание к этому кадру уже закончилось, берем его последнюю позицию
         if (Mathf.Abs(Starts - Ends) < 10) {
             PlayerPrefs.SetInt("BirdType", NumberNinja);
             PlayerPrefs.SetInt("Zhizni", Zhizni);

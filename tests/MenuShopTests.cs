@@ -178,6 +178,41 @@ public class MenuShopTests
         Assert.Equal(3, s.PositionsStepScroll.Length);
     }
 
+    [Fact]
+    public void ChoosingInWorld_AfterTheTouchHasEnded_SavesAndClosesShop()
+    {
+        Menu(0);
+        MenuScene.Shop.SetActive(true);
+        MenuScene.SelectNinja.SetActive(true);
+        MenuScene.PometkaWorlds.Smena();
+        Play.Tap(X, Y);
+        Engine.Touch(X, Y, TouchPhase.Ended);
+        Play.Frames(1);
+        MenuScene.Ninja[4].Vybor();
+        Play.Frames(1);
+
+        Assert.Equal(5, Pref("BirdType"));
+        Assert.False(MenuScene.Shop.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(100f, TouchPhase.Ended)]
+    [InlineData(Y, TouchPhase.Canceled)]
+    public void Carousel_SwipeEndingLowOrCancelled_SnapsToTheNextCharacter(float endY, TouchPhase phase)
+    {
+        Menu(0);
+        MenuScene.Shop.SetActive(true);
+        Engine.Touch(X, Y, TouchPhase.Began);
+        Play.Frames(1);
+        Engine.Touch(X - 300, Y, TouchPhase.Moved);
+        Play.Frames(1);
+        Engine.Touch(X - 300, endY, phase);
+        Play.Seconds(1);
+
+        Assert.Equal(1, MenuScene.Scroll.EndNumberPositionsScroll);
+        Assert.Equal(-400f, MenuScene.Scroll.Scroll.localPosition.x, 1f);
+    }
+
     // Job 10
 
     [Fact]
@@ -244,6 +279,21 @@ public class MenuShopTests
         MenuScene.NoAds.Restoresss();
 
         Assert.Equal(1, Pref("NoADS"));
+    }
+
+    [Fact]
+    public void AdRemoval_BoughtWhileShopShowsItsLastPack_SnapsToTheNewLastPack()
+    {
+        Menu(0);
+        FakeStore.Pays = true;
+        MenuScene.OpenAmerican.OpenLevel();
+        for (int i = 0; i < 8; i++)
+            MenuScene.Scroll.Rights();
+        MenuScene.WindowNoADS.SetActive(true);
+        MenuScene.NoAds.Buy();
+        Play.Seconds(1);
+
+        Assert.Equal(-4200f, MenuScene.Scroll.ScrollShop.localPosition.x, 1f);
     }
 
     [Fact]
