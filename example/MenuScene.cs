@@ -91,15 +91,15 @@ public static partial class MenuScene
         VybrannyiPers.SprVybrPers = ninjaSpr;
         PometkaWorlds = Mk.Obj("ButtonSelectPers", worlds).AddComponent<PometkaVybrPersWorlds>();
         PometkaWorlds.truuu = true;
-        DannyeAsian = Mk.World(Mk.Obj("AsianClassic", worlds), "AsianClasicLevel", "AsianClassic", 19, false, false, "AsianClassicLoad", out LoadAsian);
+        DannyeAsian = Mk.World(Mk.Obj("AsianClassic", worlds), "AsianClasicLevel", "AsianClassic", 18, false, false, "AsianClassicLoad", out LoadAsian);
         var europe = Mk.Obj("NewEurope", worlds);
         var europeOpen = Mk.Obj("Open", europe, false);
         var europeClosed = Mk.Obj("Closed", europe);
-        DannyeEurope = Mk.World(europeOpen, "NewEuropeLevel", "NewEurope", 22, true, false, "NewEuropeLoad", out LoadEurope);
+        DannyeEurope = Mk.World(europeOpen, "NewEuropeLevel", "NewEurope", 21, true, false, "NewEuropeLoad", out LoadEurope);
         var american = Mk.Obj("AmericanGold", worlds);
         var americanOpen = Mk.Obj("Open", american, false);
         var americanClosed = Mk.Obj("Closed", american);
-        DannyeAmerican = Mk.World(americanOpen, "AmericanGoldLevel", "AmericanGold", 41, false, true, "AmericanGoldLoad", out LoadAmerican);
+        DannyeAmerican = Mk.World(americanOpen, "AmericanGoldLevel", "AmericanGold", 40, false, true, "AmericanGoldLoad", out LoadAmerican);
 
         // Shop window (opens with "Enter", closes with "Exit") and its side background.
         Shop = Mk.Obj("Shop", Canvas, false);

@@ -14,7 +14,7 @@ public class WorldsDannyeMenu : MonoBehaviour {
     public bool TwoWorld, ThreeWorld;//котонации для мира для определения к какому миру относиться скрипт проверка осущесвляется по мир имени (Fruit(2 world) ForestAnimals)(3 world) 
     public GameObject Nagrada, Completed, Deact, LevelLeght;//уневерсальные элементы вывешивания данных о величине награды после прохождения уровня
     void Start() {
-        if (PlayerPrefs.GetInt(NameWorld) + 1 < MaxLevel) {//определка кнопок и текущего уревня
+        if (PlayerPrefs.GetInt(NameWorld) + 1 <= MaxLevel) {//определка кнопок и текущего уревня
             int Level = PlayerPrefs.GetInt(NameWorld) + 1;
             if (TwoWorld == true) {
                 Level = Level + 18;

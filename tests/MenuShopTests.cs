@@ -34,8 +34,10 @@ public class MenuShopTests
     public void Job07_WorldMenuShowsProgress_StartingTheLevelLoadsGameForThatWorld()
     {
         Menu(0, ("NewEuropeOpen", 1), ("NewEuropeLevel", 2), ("NewEurope12", 3), ("NewEurope42", 5),
-            ("NewEuropeNagrada2", 250), ("OsnLevel", 1));
+            ("NewEuropeNagrada2", 250), ("OsnLevel", 1), ("AsianClasicLevel", 17));
 
+        Assert.Equal("Level 18", MenuScene.DannyeAsian.TekLevel.text); // the world's last level is still offered
+        Assert.False(MenuScene.DannyeAsian.Completed.activeSelf);
         Assert.Equal("Level 21", MenuScene.DannyeEurope.TekLevel.text);
         Assert.Equal("3", MenuScene.DannyeEurope.NeedSobr1.text);
         Assert.Equal("5", MenuScene.DannyeEurope.NeedSobr4.text);
