@@ -15,6 +15,6 @@ public class InicReklama : MonoBehaviour {
         string appKey = "YOUR_APPODEAL_APP_KEY";
         // The permission check is turned off before initialize is called.
         Appodeal.disableLocationPermissionCheck();
-        Appodeal.initialize(appKey, 135);
+        Appodeal.initialize(appKey, Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Mutes the music object tagged "Music" and hides GOOtkl before showing an ad of type 3.
+/// Mutes the music object tagged "Music" and hides GOOtkl before showing an interstitial.
 /// </summary>
 public class PokazReklamyPriOtkazeOtPokupkiPRO : MonoBehaviour
 {
@@ -13,6 +13,6 @@ public class PokazReklamyPriOtkazeOtPokupkiPRO : MonoBehaviour
         GameObject GameOk = GameObject.FindGameObjectWithTag("Music");
         GameOk.GetComponent<AudioSource>().volume = 0;
         GOOtkl.SetActive(false);
-        Appodeal.show(3);
+        Appodeal.show(Appodeal.INTERSTITIAL);
     }
 }

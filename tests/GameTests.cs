@@ -310,7 +310,7 @@ public class GameTests
     [Fact]
     public void Job12_LifeForVideo_ShowsRewardedVideoAndAddsLife()
     {
-        Load(() => Appodeal.initialize("key", 135));
+        Load(() => Appodeal.initialize("key", Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO));
 
         G.LifeButton.ShowMessege();
         Assert.False(G.Player.enabled);
@@ -329,7 +329,7 @@ public class GameTests
     {
         Load(() =>
         {
-            Appodeal.initialize("key", 135);
+            Appodeal.initialize("key", Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO);
             PlayerPrefs.SetInt("Zhizni", 0);
             PlayerPrefs.SetInt("ReklamaPropuskaemaja", 4);
         });

@@ -17,7 +17,7 @@ public class MenuShopTests
     private static void Menu(int gems, params (string key, int value)[] prefs)
     {
         Play.Start();
-        Appodeal.initialize("key", 135);
+        Appodeal.initialize("key", Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO);
         PlayerPrefs.SetString("Language", "ENG");
         PlayerPrefs.SetInt("Gem", gems);
         foreach (var (key, value) in prefs)
@@ -323,7 +323,7 @@ public class MenuShopTests
     {
         Menu(0, ("TutorialEnd", 1), ("100GemForDay", 5));
 
-        Assert.Contains(8, Appodeal.Shown);
+        Assert.Contains(Appodeal.BANNER_BOTTOM, Appodeal.Shown);
         Assert.True(MenuScene.NoAdsButton.activeSelf);
 
         MenuScene.GemVideo.Pokaz();
@@ -352,7 +352,7 @@ public class MenuShopTests
     {
         Menu(0, ("TutorialEnd", tutorialEnd), ("NoADS", noAds));
 
-        Assert.Equal(banner, Appodeal.Shown.Contains(8));
+        Assert.Equal(banner, Appodeal.Shown.Contains(Appodeal.BANNER_BOTTOM));
         Assert.Equal(noAdsButton, MenuScene.NoAdsButton.activeSelf);
     }
 
@@ -384,7 +384,7 @@ public class MenuShopTests
     {
         var now = DateTime.Now;
         Play.Start();
-        Appodeal.initialize("key", 135);
+        Appodeal.initialize("key", Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO);
         PlayerPrefs.SetString("Language", "ENG");
         PlayerPrefs.SetInt("100GemForDay", 0);
         PlayerPrefs.SetInt("DayForReklama", now.AddDays(-daysAgo).Day);

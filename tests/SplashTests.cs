@@ -235,7 +235,7 @@ public class SplashTests
 
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.NotNull(Engine.Find("Reklama"));
-        Assert.True(Appodeal.isLoaded(128));
+        Assert.True(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO));
         Assert.True(Appodeal.isLoaded(Appodeal.INTERSTITIAL));
     }
 

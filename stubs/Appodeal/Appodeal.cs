@@ -9,8 +9,8 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 3;
         public const int REWARDED_VIDEO = 128;
-        const int BANNER = 4;
-        const int BANNER_BOTTOM = 8;
+        public const int BANNER = 4;
+        public const int BANNER_BOTTOM = 8;
 
         // Types passed to show() that were shown, in order.
         public static readonly List<int> Shown = new List<int>();

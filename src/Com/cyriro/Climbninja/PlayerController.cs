@@ -773,7 +773,7 @@ public class PlayerController : MonoBehaviour {
 							if (PlayerPrefs.GetInt ("ReklamaNoPropusk") >= 3 && PlayerPrefs.GetInt ("ZhiznZaReklOne") == 0) {
 
 
-								if (AppodealAds.Unity.Api.Appodeal.isLoaded (128)) {
+								if (AppodealAds.Unity.Api.Appodeal.isLoaded (AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO)) {
 									PlayerPrefs.SetInt ("ReklamaNoPropusk", 0);
 									_animatorZhizniZaVideo.enabled = true;
 									PokazReklZaZhizn.SetActive (true);
@@ -1356,7 +1356,7 @@ public class PlayerController : MonoBehaviour {
 		Pause.SetActive (true);
 		GameObject Music = GameObject.FindGameObjectWithTag ("Music");
 		Music.GetComponent<AudioSource> ().volume = 0f;
-		AppodealAds.Unity.Api.Appodeal.show (128);
+		AppodealAds.Unity.Api.Appodeal.show (AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
 	}
 	/// <summary>
 	/// Declining the video ends the run. It does the same score, floor and analytics bookkeeping as
