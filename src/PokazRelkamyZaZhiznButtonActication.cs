@@ -24,7 +24,7 @@ public class PokazRelkamyZaZhiznButtonActication : MonoBehaviour
             PlayerContr.GetComponent<PlayerController>().enabled = false;
             Pause.SetActive(true);
             // Alpha 190 greys the button out while it is disabled; Update restores alpha 255.
-            GetComponent<Image>().color = new Color32((byte)(GetComponent<Image>().color.r * 255), (byte)(GetComponent<Image>().color.g * 255), (byte)(GetComponent<Image>().color.b * 255), (byte)190);
+            GetComponent<Image>().color = new Color32((byte)(GetComponent<Image>().color.r * 255), (byte)(GetComponent<Image>().color.g * 255), (byte)(GetComponent<Image>().color.b * 255), 190);
             GetComponent<Button>().enabled = false;
             DZG.GetComponent<Image>().sprite = DZG.spr;
             DZG.Bools = false;
@@ -49,7 +49,7 @@ public class PokazRelkamyZaZhiznButtonActication : MonoBehaviour
         {
             if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
             {
-                GetComponent<Image>().color = new Color32((byte)(GetComponent<Image>().color.r * 255), (byte)(GetComponent<Image>().color.g * 255), (byte)(GetComponent<Image>().color.b * 255), (byte)255);
+                GetComponent<Image>().color = new Color32((byte)(GetComponent<Image>().color.r * 255), (byte)(GetComponent<Image>().color.g * 255), (byte)(GetComponent<Image>().color.b * 255), 255);
                 GetComponent<Button>().enabled = true;
                 ShowBool = true;
             }

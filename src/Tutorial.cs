@@ -203,21 +203,21 @@ public class Tutorial : MonoBehaviour {
             if(ColZat<150)
             {
                 ColZat = ColZat + 300 * Time.deltaTime;
-                Zatemnenie.color = new Color32((byte)0, (byte)0, (byte)0, (byte)ColZat);
-                Vydelenie.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Fon1.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text1.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
+                Zatemnenie.color = new Color32(0, 0, 0, (byte)ColZat);
+                Vydelenie.color = new Color32(255, 255, 255, (byte)ColZat);
+                Fon1.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text1.color = new Color32(255, 255, 255, (byte)ColZat);
 
 
-                Gem11.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Gem22.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship11.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship22.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship33.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Fon2.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text2.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Perelez.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text3.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
+                Gem11.color = new Color32(255, 255, 255, (byte)ColZat);
+                Gem22.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship11.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship22.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship33.color = new Color32(255, 255, 255, (byte)ColZat);
+                Fon2.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text2.color = new Color32(255, 255, 255, (byte)ColZat);
+                Perelez.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text3.color = new Color32(255, 255, 255, (byte)ColZat);
             }
             else
             {
@@ -234,21 +234,21 @@ public class Tutorial : MonoBehaviour {
                 ColZat = ColZat - 300 * Time.deltaTime;
                 // The clamp keeps the byte cast from wrapping once alpha goes negative.
                 ColZat = Mathf.Clamp(ColZat, 0, 150);
-                Zatemnenie.color = new Color32((byte)0, (byte)0, (byte)0, (byte)ColZat);
-                Vydelenie.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Fon1.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text1.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
+                Zatemnenie.color = new Color32(0, 0, 0, (byte)ColZat);
+                Vydelenie.color = new Color32(255, 255, 255, (byte)ColZat);
+                Fon1.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text1.color = new Color32(255, 255, 255, (byte)ColZat);
 
 
-                Gem11.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Gem22.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship11.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship22.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Ship33.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Fon2.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text2.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Perelez.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
-                Text3.color = new Color32((byte)255, (byte)255, (byte)255, (byte)ColZat);
+                Gem11.color = new Color32(255, 255, 255, (byte)ColZat);
+                Gem22.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship11.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship22.color = new Color32(255, 255, 255, (byte)ColZat);
+                Ship33.color = new Color32(255, 255, 255, (byte)ColZat);
+                Fon2.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text2.color = new Color32(255, 255, 255, (byte)ColZat);
+                Perelez.color = new Color32(255, 255, 255, (byte)ColZat);
+                Text3.color = new Color32(255, 255, 255, (byte)ColZat);
             }
             else
             {

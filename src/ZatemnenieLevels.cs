@@ -11,11 +11,11 @@ public class ZatemnenieLevels : MonoBehaviour {
             float ff = Mathf.Abs(15-(float)PlayerPrefs.GetInt("NumberEtazha"));
             ff = 255 - ff * 25;
 
-            gameObject.GetComponent<Image>().color = new Color32((byte)ff, (byte)ff, (byte)ff, (byte)255);
+            gameObject.GetComponent<Image>().color = new Color32((byte)ff, (byte)ff, (byte)ff, 255);
         }
         else if (PlayerPrefs.GetInt("NumberEtazha") > 25) 
         {
-            gameObject.GetComponent<Image>().color = new Color32((byte)0, (byte)0, (byte)0, (byte)255);
+            gameObject.GetComponent<Image>().color = new Color32(0, 0, 0, 255);
         }
 
     }
