@@ -79,7 +79,7 @@ public class PlayerController : MonoBehaviour {
 	bool NoSoundPryzhok;
 	float GranicaLeft = -120f;
 	float GranicaRight = 122f;
-	[TooltipAttribute("Время которое игрок не сможет поменять направление после смены направления")]
+	[Tooltip("Время которое игрок не сможет поменять направление после смены направления")]
 	[Range(1f,10f)]
 	public GameObject MessegeNoASD;
 	public Sprite ButtonNextIfVictory;
