@@ -209,17 +209,17 @@ public class ScrollToButton : MonoBehaviour
     {
         // A button press moves only the carousel that swipes drive (see UpBool), and nothing when
         // that carousel is already at its end.
-        if (!Sides && EndNumberPositionsScroll - 0 > 0)
+        if (!Sides && EndNumberPositionsScroll > 0)
         {
             EndNumberPositionsScroll--;
         }
         else
-        if (Sides && EndNumberPositionsShop - 0 > 0 && ScrollShop.gameObject.activeInHierarchy)
+        if (Sides && EndNumberPositionsShop > 0 && ScrollShop.gameObject.activeInHierarchy)
         {
             EndNumberPositionsShop--;
         }
         else
-        if (Sides && !ScrollShop.gameObject.activeInHierarchy && EndNumberPositionsSwitch - 0 > 0)
+        if (Sides && !ScrollShop.gameObject.activeInHierarchy && EndNumberPositionsSwitch > 0)
         {
             EndNumberPositionsSwitch--;
         }
