@@ -80,8 +80,7 @@ public class GeneracijaFloor : MonoBehaviour
         // The gap size shrinks by 3 units per floor from 350, then is clamped to
         // MinimalnyiOtstup..270. Floor 10 gives 320, which clamps to 270. Floor 40 gives 230. The
         // inspector value of Otstup is always overwritten here.
-        int rem = PlayerPrefs.GetInt("NumberEtazha") * 3;
-        Otstup = 350 - rem;
+        Otstup = 350 - PlayerPrefs.GetInt("NumberEtazha") * 3;
         Otstup = Mathf.Clamp(Otstup, MinimalnyiOtstup, 270);
 
         // Floors 40 to 50 match no branch, so MaxElementsOneLine keeps its inspector value there.
