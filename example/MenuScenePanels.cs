@@ -8,38 +8,38 @@ using UnityEngine.Video;
 /// </summary>
 public static partial class MenuScene
 {
-    // Language (job 3)
+    // Language
     public static VyborJazyka Vybor;
     public static SelectedLangToZastavka SelectedLang;
     public static LanguageText[] Texts;
 
-    // Account (job 13)
+    // Account
     public static LoginUser Login;
 
-    // Sound (job 14)
+    // Sound
     public static GameObject Music;
     public static VolumeOpt Volume;
     public static VolumeOptions VolumeOptions;
 
-    // Switch placement (job 15)
+    // Switch placement
     public static GameObject OknoSmeny;
     public static RaspolozhenieButtonSwitch Raspolozhenie;
 
-    // Rating prompt (job 16)
+    // Rating prompt
     public static Ocenka Ocenka;
 
-    // Panels (job 17)
+    // Panels
     public static ButtonOptions Options;
     public static OtherGames MoreGames;
     public static SmenaIkonkiMoreGames MoreGamesIcon;
     public static OpenURLNew MoreGamesLink;
 
-    // Analytics (job 18)
+    // Analytics
     public static AnalyticsButtonMenu AnalyticsOptions;
     public static AnalyticsButtonMenu AnalyticsMoreGames;
     public static AnalyticsButtonMenu AnalyticsAccount;
 
-    // Streamed video (job 19)
+    // Streamed video
     public static GameObject VideoOkno;
     public static StreamVideo Video;
 

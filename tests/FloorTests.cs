@@ -7,7 +7,7 @@ using Xunit;
 using G = GameScene;
 
 /// <summary>
-/// Scene 2 "Game": floors generated as the player reaches them (job 5's floor rules, job 7's world items).
+/// Scene 2 "Game": floors generated as the player reaches them.
 /// GeneracijaFloor rolls dice, so each test asserts only what the rules guarantee.
 /// </summary>
 public class FloorTests

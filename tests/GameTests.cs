@@ -65,10 +65,8 @@ public class GameTests
         return value == null ? (int?)null : Convert.ToInt32(value);
     }
 
-    // Job 5
-
     [Fact]
-    public void Job05_Run_TapsClimbFloorsAndGems_FallEndsWithScoreAndBestFloor()
+    public void Run_TapsClimbFloorsAndGems_FallEndsWithScoreAndBestFloor()
     {
         Load();
         Assert.True(Engine.Find("p2").activeSelf);
@@ -207,10 +205,8 @@ public class GameTests
         }
     }
 
-    // Job 6
-
     [Fact]
-    public void Job06_SavePlayer_ClearsEnemiesAround_PlayResumesAfterWait()
+    public void SavePlayer_ClearsEnemiesAround_PlayResumesAfterWait()
     {
         Load();
         Climb(0.5f);
@@ -230,10 +226,8 @@ public class GameTests
         Assert.True(G.Player.enabled);
     }
 
-    // Job 7
-
     [Fact]
-    public void Job07_WorldLevel_FourTargets_FinishedTargetTurnsRestToBombs_VictoryPaysAndAdvances()
+    public void WorldLevel_FourTargets_FinishedTargetTurnsRestToBombs_VictoryPaysAndAdvances()
     {
         Load(() =>
         {
@@ -305,10 +299,8 @@ public class GameTests
         Assert.Equal(last + 1, PlayerPrefs.GetInt(levelKey));
     }
 
-    // Job 12
-
     [Fact]
-    public void Job12_LifeForVideo_ShowsRewardedVideoAndAddsLife()
+    public void LifeForVideo_ShowsRewardedVideoAndAddsLife()
     {
         Load(() => Appodeal.initialize("key", Appodeal.INTERSTITIAL | Appodeal.BANNER | Appodeal.REWARDED_VIDEO));
 
@@ -339,10 +331,8 @@ public class GameTests
         Assert.True(G.MessegeNoASD.activeSelf);
     }
 
-    // Job 13
-
     [Fact]
-    public void Job13_SignedIn_LostRunSavesGemsAndSwitchesToCloud()
+    public void SignedIn_LostRunSavesGemsAndSwitchesToCloud()
     {
         Load(() =>
         {
@@ -356,10 +346,8 @@ public class GameTests
         Assert.True(Play.Until(() => Cloud("u1", "Gem") == 120 && Cloud("u1", "SwitchSave") == 3));
     }
 
-    // Job 14
-
     [Fact]
-    public void Job14_EffectSourcesFollowEffectsVolume()
+    public void EffectSourcesFollowEffectsVolume()
     {
         Load(() => PlayerPrefs.SetFloat("VolumeZvuki", 0.3f));
 
@@ -367,10 +355,8 @@ public class GameTests
         Assert.All(sources, s => Assert.Equal(0.3f, s.volume));
     }
 
-    // Job 15
-
     [Fact]
-    public void Job15_SwitchButtonPlacedWhereThePlayerPutIt()
+    public void SwitchButtonPlacedWhereThePlayerPutIt()
     {
         Load(() =>
         {
@@ -382,10 +368,8 @@ public class GameTests
         Assert.Equal(-7f, G.SwitchButton.transform.position.y);
     }
 
-    // Job 18
-
     [Fact]
-    public void Job18_LevelEnd_LogsTimeForLevels()
+    public void LevelEnd_LogsTimeForLevels()
     {
         Load();
 

@@ -54,10 +54,8 @@ public class MenuPanelTests
             MenuScene.Raspolozhenie.Smena();
     }
 
-    // Job 3
-
     [Fact]
-    public void Job03_MenuPicker_ReloadsMenuInChosenLanguage_ToggleSwitchesTextsAtOnce()
+    public void MenuPicker_ReloadsMenuInChosenLanguage_ToggleSwitchesTextsAtOnce()
     {
         Menu();
         var before = MenuScene.Options;
@@ -80,10 +78,8 @@ public class MenuPanelTests
         Assert.Equal("Log out", Text(MenuScene.Texts[2]));
     }
 
-    // Job 13
-
     [Fact]
-    public void Job13_Account_RegisterLogInPushesProgress_ReloadShowsLoggedIn_LogOut()
+    public void Account_RegisterLogInPushesProgress_ReloadShowsLoggedIn_LogOut()
     {
         Menu(() =>
         {
@@ -246,10 +242,8 @@ public class MenuPanelTests
         Assert.False(Play.Until(() => Pref("Gem") != 1100 || MenuScene.Login.ProcessingBonus.activeSelf, 240));
     }
 
-    // Job 14
-
     [Fact]
-    public void Job14_Sound_SlidersSetMusicAndEffects_MuteThenUnmuteRestoresTheLevel()
+    public void Sound_SlidersSetMusicAndEffects_MuteThenUnmuteRestoresTheLevel()
     {
         Menu(() =>
         {
@@ -290,10 +284,8 @@ public class MenuPanelTests
         Assert.Equal(0.6f, PlayerPrefs.GetFloat("VolumeZvuki"));
     }
 
-    // Job 15
-
     [Fact]
-    public void Job15_SwitchPlacement_DragIsClampedToBounds_ApplySavesPosition()
+    public void SwitchPlacement_DragIsClampedToBounds_ApplySavesPosition()
     {
         Menu(() =>
         {
@@ -344,10 +336,8 @@ public class MenuPanelTests
         Assert.Equal(540f, PlayerPrefs.GetFloat("SwitchPosX"));
     }
 
-    // Job 16
-
     [Fact]
-    public void Job16_RatePrompt_ShownAtThirdCount_YesPays1500AndOpensStorePage()
+    public void RatePrompt_ShownAtThirdCount_YesPays1500AndOpensStorePage()
     {
         Menu(() => PlayerPrefs.SetInt("Ocenka", 2));
         Assert.False(MenuScene.Ocenka.OknoOcenka.activeSelf);
@@ -392,10 +382,8 @@ public class MenuPanelTests
         Assert.Empty(Engine.OpenedUrls);
     }
 
-    // Job 17
-
     [Fact]
-    public void Job17_MenuPanels_OptionsOpenClose_MoreGamesArrowsIconsLink_TimedMessageHides()
+    public void MenuPanels_OptionsOpenClose_MoreGamesArrowsIconsLink_TimedMessageHides()
     {
         Menu();
         var panel = MenuScene.Options.Options;
@@ -458,10 +446,8 @@ public class MenuPanelTests
         Assert.True(arrows.GetBool("StrelkiOpen"));
     }
 
-    // Job 18
-
     [Fact]
-    public void Job18_MenuButtons_LogButtonMenuWithTheirNames()
+    public void MenuButtons_LogButtonMenuWithTheirNames()
     {
         Menu();
 
@@ -473,10 +459,8 @@ public class MenuPanelTests
             FirebaseAnalytics.Logged.FindAll(l => l.StartsWith("LogEvent ButtonMenu")));
     }
 
-    // Job 19
-
     [Fact]
-    public void Job19_StreamedVideo_PlaysIntoTheRawImageThenStops()
+    public void StreamedVideo_PlaysIntoTheRawImageThenStops()
     {
         Menu();
         Assert.Null(MenuScene.Video.image.texture);

@@ -28,10 +28,8 @@ public class MenuShopTests
 
     private static int Pref(string key) => PlayerPrefs.GetInt(key);
 
-    // Job 7
-
     [Fact]
-    public void Job07_WorldMenuShowsProgress_StartingTheLevelLoadsGameForThatWorld()
+    public void WorldMenuShowsProgress_StartingTheLevelLoadsGameForThatWorld()
     {
         Menu(0, ("NewEuropeOpen", 1), ("NewEuropeLevel", 2), ("NewEurope12", 3), ("NewEurope42", 5),
             ("NewEuropeNagrada2", 250), ("OsnLevel", 1), ("AsianClasicLevel", 17));
@@ -51,10 +49,8 @@ public class MenuShopTests
         Assert.Equal(0, Pref("OsnLevel"));
     }
 
-    // Job 8
-
     [Fact]
-    public void Job08_UnlockWorld_SpendsGemsElseOpensShop()
+    public void UnlockWorld_SpendsGemsElseOpensShop()
     {
         Menu(4000);
 
@@ -88,10 +84,8 @@ public class MenuShopTests
         Assert.False(MenuScene.Shop.activeSelf);
     }
 
-    // Job 9
-
     [Fact]
-    public void Job09_Characters_BuyThenCarouselShowsItAndChoosingInWorldAndMenu()
+    public void Characters_BuyThenCarouselShowsItAndChoosingInWorldAndMenu()
     {
         Menu(2000);
 
@@ -215,10 +209,8 @@ public class MenuShopTests
         Assert.Equal(-400f, MenuScene.Scroll.Scroll.localPosition.x, 1f);
     }
 
-    // Job 10
-
     [Fact]
-    public void Job10_BuySwitches_TapSpendsGemsAndShowsReward()
+    public void BuySwitches_TapSpendsGemsAndShowsReward()
     {
         Menu(300);
 
@@ -255,10 +247,8 @@ public class MenuShopTests
         Assert.True(MenuScene.Switches.NoGems.activeSelf);
     }
 
-    // Job 11
-
     [Fact]
-    public void Job11_PaidStore_GemPackAdRemovalAndRestore()
+    public void PaidStore_GemPackAdRemovalAndRestore()
     {
         Menu(0);
         FakeStore.Pays = true;
@@ -316,10 +306,8 @@ public class MenuShopTests
         Assert.DoesNotContain(FirebaseAnalytics.Logged, l => l.StartsWith("LogEvent EnterShop"));
     }
 
-    // Job 12
-
     [Fact]
-    public void Job12_MenuAds_BannerVideoForGemsAndAdOnDecliningAdRemoval()
+    public void MenuAds_BannerVideoForGemsAndAdOnDecliningAdRemoval()
     {
         Menu(0, ("TutorialEnd", 1), ("100GemForDay", 5));
 
@@ -419,7 +407,7 @@ public class MenuShopTests
         Assert.Equal(5, Pref("100GemForDay"));
     }
 
-    // Job 17: the shop's own buttons
+    // The shop's own buttons
 
     [Fact]
     public void ShopButtons_HomeReturnsTheCarousels_ExitHidesTheShopAfterItsAnimationStarts()

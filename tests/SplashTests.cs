@@ -32,10 +32,8 @@ public class SplashTests
 
     private static string TitleText(int i) => SplashScene.SelectedLang.Lan[i].GetComponent<Text>().text;
 
-    // Job 1
-
     [Fact]
-    public void Job01_FirstLaunch_SeedsLevelTablesAndDefaultSettings()
+    public void FirstLaunch_SeedsLevelTablesAndDefaultSettings()
     {
         Play.Start("Zastavka");
         Play.Frames(1);
@@ -81,10 +79,8 @@ public class SplashTests
         Assert.Equal(0.3f, SplashScene.MusicAud.volume);
     }
 
-    // Job 2
-
     [Fact]
-    public void Job02_DailyBonus_NextDayCountsUpTheDaysGemsThenOnToMenu()
+    public void DailyBonus_NextDayCountsUpTheDaysGemsThenOnToMenu()
     {
         Launch(bylo: 2, daysAgo: 1);
 
@@ -167,10 +163,8 @@ public class SplashTests
         Assert.Equal(next, Application.loadedLevelName);
     }
 
-    // Job 3
-
     [Fact]
-    public void Job03_FirstLaunch_PickerChoosesEnglishThenDayOneBonusInEnglish()
+    public void FirstLaunch_PickerChoosesEnglishThenDayOneBonusInEnglish()
     {
         Play.Start("Zastavka");
         Play.Frames(1);
@@ -225,10 +219,8 @@ public class SplashTests
         Assert.Equal("DAILY BONUS", TitleText(1));
     }
 
-    // Job 12
-
     [Fact]
-    public void Job12_AdsStartUp_RewardedVideoReadyAfterTheSplash()
+    public void AdsStartUp_RewardedVideoReadyAfterTheSplash()
     {
         Launch(bylo: 3, daysAgo: 0);
         Play.Seconds(7.5f);
@@ -239,10 +231,8 @@ public class SplashTests
         Assert.True(Appodeal.isLoaded(Appodeal.INTERSTITIAL));
     }
 
-    // Job 14
-
     [Fact]
-    public void Job14_Music_KeptIntoMenuPlayingAtSavedVolume()
+    public void Music_KeptIntoMenuPlayingAtSavedVolume()
     {
         Launch(bylo: 3, daysAgo: 0);
         Play.Seconds(7.5f);
@@ -267,10 +257,8 @@ public class SplashTests
         Assert.Equal(0.2f, SplashScene.MusicAud.volume);
     }
 
-    // Job 18
-
     [Fact]
-    public void Job18_Analytics_EventListPropertyAndTenSecondTicks()
+    public void Analytics_EventListPropertyAndTenSecondTicks()
     {
         Play.Start("Zastavka");
         Play.Frames(1);
@@ -303,10 +291,8 @@ public class SplashTests
         Assert.DoesNotContain("SetUserProperty TimeInGame TimeLessFiveMinutes", FirebaseAnalytics.Logged);
     }
 
-    // Job 20
-
     [Fact]
-    public void Job20_Watcher_FollowsTheGemValueAcrossScenes()
+    public void Watcher_FollowsTheGemValueAcrossScenes()
     {
         Launch(bylo: 3, daysAgo: 0);
         Assert.Equal(100f, SplashScene.Proverka.Pokazatel);

@@ -42,10 +42,8 @@ public class TutorialTests
         }
     }
 
-    // Job 4
-
     [Fact]
-    public void Job04_Tutorial_WalkedThroughEveryStep_EndsInMenu()
+    public void Tutorial_WalkedThroughEveryStep_EndsInMenu()
     {
         Load();
         Play.Frames(1);
