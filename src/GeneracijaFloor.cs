@@ -192,10 +192,10 @@ public class GeneracijaFloor : MonoBehaviour
         // the other branch, but no world items are placed.
         if (PlayerPrefs.GetInt("OsnLevel") == 1)
         {
-            GameObject Pistol = Instantiate(Gem, new Vector2(0, 0), Quaternion.identity);
-            Pistol.transform.SetParent(gameObject.transform);
-            Pistol.transform.localPosition = new Vector2(Random.Range(-90f, 90f), Random.Range(-350, 300));
-            Pistol.GetComponent<RectTransform>().localScale = new Vector2(1f, 1f);
+            GameObject GemGO = Instantiate(Gem, new Vector2(0, 0), Quaternion.identity);
+            GemGO.transform.SetParent(gameObject.transform);
+            GemGO.transform.localPosition = new Vector2(Random.Range(-90f, 90f), Random.Range(-350, 300));
+            GemGO.GetComponent<RectTransform>().localScale = new Vector2(1f, 1f);
 
             // SerdceEtazh counts floors between heart rolls. Every tenth floor, a heart appears
             // with PojavlZhizni percent chance, and the counter is reset whether or not the heart
